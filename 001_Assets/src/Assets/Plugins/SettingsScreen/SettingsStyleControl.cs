@@ -1,0 +1,71 @@
+using System;
+using UnityEngine;
+using UnityScript.Lang;
+
+#pragma warning disable 109
+
+[Serializable]
+public class SettingsStyleControl : MonoBehaviour
+{
+	public objectType ObjectType;
+	public Material[] objectMaterials;
+	private int objectStyle;
+	private int prevObjectStyle;
+	private GameObject thisObject;
+
+	public virtual void Start()
+	{
+		objectType type = this.ObjectType;
+		if (type == objectType.Table)
+		{
+			this.objectStyle = GameConfig.tableType;
+			this.thisObject = GameObject.FindGameObjectWithTag("SettingsTable");
+		}
+		else if (type == objectType.Dice)
+		{
+			this.objectStyle = GameConfig.diceType;
+			this.thisObject = GameObject.FindGameObjectWithTag("SettingsDice");
+		}
+		else if (type == objectType.Cup)
+		{
+			this.objectStyle = GameConfig.cupType;
+			this.thisObject = GameObject.FindGameObjectWithTag("SettingsCup");
+		}
+		this.thisObject.GetComponent<Renderer>().material = this.objectMaterials[this.objectStyle];
+	}
+
+	public virtual void Update()
+	{
+		objectType type = this.ObjectType;
+		if (type == objectType.Table)
+		{
+			if (this.objectStyle != GameConfig.tableType)
+			{
+				this.objectStyle = GameConfig.tableType;
+				this.changeStyle();
+			}
+		}
+		else if (type == objectType.Dice)
+		{
+			if (this.objectStyle != GameConfig.diceType)
+			{
+				this.objectStyle = GameConfig.diceType;
+				this.changeStyle();
+			}
+		}
+		else if (type == objectType.Cup && this.objectStyle != GameConfig.cupType)
+		{
+			this.objectStyle = GameConfig.cupType;
+			this.changeStyle();
+		}
+	}
+
+	public virtual void changeStyle()
+	{
+		this.thisObject.GetComponent<Renderer>().material = this.objectMaterials[this.objectStyle];
+	}
+
+	public virtual void Main()
+	{
+	}
+}
