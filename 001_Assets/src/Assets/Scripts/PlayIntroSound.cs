@@ -397,7 +397,7 @@ public class PlayIntroSound : MonoBehaviour{
                 if(Application.platform==RuntimePlatform.WindowsPlayer)
                     Application.OpenURL("http://www.quabetix.com/"+gameNameURL+"/downloads/Windows/"+gameNameZIP+".zip");
                 if(Application.platform==RuntimePlatform.LinuxPlayer)
-                    Boo.Lang.Builtins.shell("xdg-open","http://www.quabetix.com/"+gameNameURL+"/downloads/Linux/"+gameNameZIP+".zip");
+                    Shell.shell("xdg-open","http://www.quabetix.com/"+gameNameURL+"/downloads/Linux/"+gameNameZIP+".zip");
         }
         GUI.skin.label.alignment= TextAnchor.UpperLeft;
     }

@@ -69,3 +69,10 @@ public class SettingsStyleControl : MonoBehaviour
 	{
 	}
 }
+
+public enum objectType
+{
+	Table,
+	Dice,
+	Cup
+}

@@ -205,6 +205,7 @@ public class GUISettingss : MonoBehaviour
 		}
 		if (prevGroup != settingsGroup)
 		{
+			GameConfig.settingsGroup = settingsGroup;
 			StartCoroutine(AnimateGroup());
 		}
 		prevGroup = settingsGroup;
@@ -365,6 +366,11 @@ public class GUISettingss : MonoBehaviour
 		selGameType = 1 + GUI.SelectionGrid(new Rect(w * 0.5f + 1340, maxheight * 0.5f - 150, 130, 240), selGameType - 1, new string[4] { LanguageManager.GetText(gameTypes[1]), LanguageManager.GetText(gameTypes[2]), LanguageManager.GetText(gameTypes[3]), LanguageManager.GetText(gameTypes[4]) }, 1);
 		GUI.skin = skinBottom;
 		selGameType = 5 + GUI.SelectionGrid(new Rect(w * 0.5f + 1340, maxheight * 0.5f + 90, 130, 60), selGameType - 5, new string[1] { LanguageManager.GetText(gameTypes[5]) }, 1);
+		if (prevGameTypeSelection != selGameType)
+		{
+			prevGameTypeSelection = selGameType;
+			this.gameTypeSelectionsChange();
+		}
 		GUI.skin = skinRest;
 		GameConfig.yatzyJackpot = yatzyJackpot = GUI.Toggle(new Rect(w * 0.5f + 1340, maxheight * 0.5f + 220, 200, 60), yatzyJackpot, LanguageManager.GetText("Yatzy Wins All"));
 		GUI.Label(new Rect(w * 0.5f + 1590, maxheight * 0.5f - 250, 200, 30), LanguageManager.GetText("Bonus Points") + ": " + bonusPoints[bonusPoint]);
@@ -510,7 +516,7 @@ public class GUISettingss : MonoBehaviour
 			}
 			if (Application.platform == RuntimePlatform.LinuxPlayer)
 			{
-				Boo.Lang.Builtins.shell("xdg-open", "http://www.dicegames.example/Yatzy/downloads/Linux/Yatzy.zip");
+				Shell.shell("xdg-open", "http://www.dicegames.example/Yatzy/downloads/Linux/Yatzy.zip");
 			}
 		}
 		
