@@ -49,7 +49,12 @@ public static class Host
 			case "up":
 				Vector2? point = Target(rest, out string why);
 				if (point == null) return "refused: " + why + "\n";
-				Input.SetMouse(point.Value.x, point.Value.y);
+				// The pointer moves there first, a frame before the button goes down.
+				if (Input.mousePosition.x != point.Value.x || Screen.height - Input.mousePosition.y != point.Value.y)
+				{
+					Input.SetMouse(point.Value.x, point.Value.y);
+					Engine.Frame();
+				}
 				if (words[0] != "up") { Input.SetButton(0, true); Engine.Frame(); }
 				if (words[0] != "down") { Input.SetButton(0, false); Engine.Frame(); }
 				return string.Empty;
@@ -113,7 +118,7 @@ public static class Host
 			s.Append($"  object {o.name} at {o.transform.position} turned {o.transform.rotation} {o.GetComponent<Renderer>().material}");
 			if (o.tag == "Dice") s.Append(" shows " + TopFace(o.transform));
 			Vector3 p = camera != null ? camera.WorldToScreenPoint(o.transform.position) : new Vector3(-1, -1, -1);
-			if (p.z > 0) s.Append($", seen at {p.x:0},{Screen.height - p.y:0}");
+			if (p.z > 0 && p.x >= 0 && p.x < Screen.width && p.y > 0 && p.y <= Screen.height) s.Append($", seen at {p.x:0},{Screen.height - p.y:0}");
 			s.AppendLine();
 		}
 		if (camera != null) s.AppendLine($"  camera at {camera.transform.position} turned {camera.transform.rotation}");

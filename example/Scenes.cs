@@ -96,7 +96,7 @@ public static class Scenes
 			c.quabetix = logo.transform; c.cubes = cubes.transform; c.games = letters.transform;
 		});
 		GameObject intro = Obj("Intro", Vector3.zero);
-		Audio(intro, Clip("Intro", 3));
+		Audio(intro, Clip("Intro", 6));
 		Add<PlayIntroSound>(intro, p => { p.appStore = AppStore.None; p.skinrest = Skin("intro"); });
 		Add<LanguageManager>(intro);
 		Add<Analytiks>(intro);
