@@ -58,11 +58,11 @@ public static class Host
 				if (words[0] != "up") { Input.SetButton(0, true); Engine.Frame(); }
 				if (words[0] != "down") { Input.SetButton(0, false); Engine.Frame(); }
 				return string.Empty;
-			case "key": Input.SetKey(rest, true); Engine.Frame(); Input.SetKey(rest, false); return string.Empty;
+			case "key": Input.SetKey(rest, true); Engine.Frame(); Input.SetKey(rest, false); Engine.Frame(); return string.Empty;
 			case "hold": Input.SetKey(args[0], true); Wait(Number(args[1])); Input.SetKey(args[0], false); return string.Empty;
 			case "type": GUI.Type(rest); Engine.Frame(); return string.Empty;
 			case "scroll": Input.Scroll(Number(args[0]), Number(args[1])); Engine.Frame(); Input.Scroll(0, 0); Engine.Frame(); return string.Empty;
-			case "size": Screen.SetResolution((int)Number(args[0]), (int)Number(args[1]), false); return string.Empty;
+			case "size": Screen.SetResolution((int)Number(args[0]), (int)Number(args[1]), false); Engine.Frame(); return string.Empty;
 			case "seed": UnityEngine.Random.InitState((int)Number(rest)); return string.Empty;
 			case "screen": return ScreenText();
 			case "quit": Engine.Quit(); return string.Empty;

@@ -32,11 +32,9 @@ namespace UnityEngine
 	[Serializable]
 	public class GUIStyle
 	{
-		public string name = string.Empty;
 		public GUIStyleState normal = new GUIStyleState();
 		public TextAnchor alignment;
 		public int fontSize;
-		public bool wordWrap = true;
 		// Estimates the height of the text wrapped to the width: half the font size a character.
 		public float CalcHeight(GUIContent content, float width)
 		{

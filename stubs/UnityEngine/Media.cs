@@ -26,7 +26,6 @@ namespace UnityEngine
 		float time;
 		public void AddClip(AnimationClip clip, string name) => clips[name] = clip;
 		public bool isPlaying => playing != null;
-		public string playingClip => playing?.name;
 		// Starts the clip unless that clip is already playing.
 		public bool Play(string name)
 		{

@@ -68,7 +68,7 @@ namespace UnityEngine
 			var c = (Component)Activator.CreateInstance(type);
 			c.gameObject = this;
 			foreach (FieldInfo f in type.GetFields(BindingFlags.Public | BindingFlags.Instance))
-				if (f.GetValue(c) == null && f.FieldType.IsClass && f.FieldType.IsSerializable && !typeof(Object).IsAssignableFrom(f.FieldType)
+				if (f.GetValue(c) == null && f.FieldType.IsClass && f.FieldType.IsDefined(typeof(SerializableAttribute), false) && !typeof(Object).IsAssignableFrom(f.FieldType)
 					&& !f.FieldType.IsArray && f.FieldType != typeof(string) && f.FieldType.GetConstructor(Type.EmptyTypes) != null)
 					f.SetValue(c, Activator.CreateInstance(f.FieldType));
 			components.Add(c);

@@ -32,8 +32,6 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Transform transform;
-		public Vector3 point;
-		public float distance;
 	}
 
 	public class Rigidbody : Component
@@ -119,7 +117,7 @@ namespace UnityEngine
 				}
 				if (miss || near >= best) continue;
 				best = near;
-				hit = new RaycastHit { transform = c.transform, point = ray.GetPoint(near), distance = near };
+				hit = new RaycastHit { transform = c.transform };
 			}
 			return hit.transform != null;
 		}

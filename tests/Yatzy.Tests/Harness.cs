@@ -53,7 +53,12 @@ public abstract class GameTest : IDisposable
 		UnityEngine.Random.InitState(1);
 	}
 
-	public void Dispose() => Directory.Delete(Home, true);
+	// No callback of the game failed on the way.
+	public void Dispose()
+	{
+		Directory.Delete(Home, true);
+		Assert.Equal(0, Engine.exceptions);
+	}
 
 	protected string PrefsFile => Path.Combine(Home, ".config/unity3d/quabeTix Games/Yatzy/prefs");
 	protected string GameFolder => Path.Combine(Home, "Documents/Library/Application Support/quabeTix Games/Yatzy");

@@ -26,6 +26,8 @@ public class StartTests : GameTest
 	public void TheNavigationBarOpensEachScreenAndLeavingSettingsForTheGameSaves()
 	{
 		Start("Animate=0");
+		Run("wait 1", "click \"New Game\"");
+		Assert.True(Time.timeSinceLevelLoad < 0.1f);
 		foreach (string screen in new[] { "Instructions", "About", "Settings" })
 		{
 			Run($"click \"{screen}\"", "wait 0.5");
@@ -93,13 +95,19 @@ public class StartTests : GameTest
 	public void PlayersComputersAndRollsChosenInSettingsPlayTheGame()
 	{
 		Start("Animate=0");
-		Run("click \"Settings\"", "wait 2");
+		Run("click \"Settings\"", "wait 2", "click \"Solitaire\"");
+		Assert.Equal((0, 1, 0), (GameConfig.playMode, GameConfig.numPlayer, GameConfig.numComputer));
+		Run("click \"Match\"");
 		Slide("Number of Players", 4, 1, 6);
 		Slide("Computer Opponents", 2, 0, 5);
 		Slide("Rolls per Turn", 2, 1, 5);
 		Run("key left", "wait 2");
 		Run($"click {After("Music Volume").rect.x:0} {After("Music Volume").rect.center.y:0}");
 		Assert.Equal(0, GameConfig.volumeBG, 2);
+		Run("key right", "key right", "wait 2");
+		Slide("Full House", 3, 0, 4);
+		Assert.Equal(3, GameConfig.fullHouse);
+		Assert.Equal("selected", Control("Custom").value);
 		Run("click \"Game\"", "wait 0.5");
 		Assert.True(Shows("P4") && !Shows("P5") && Shows("Roll: 0 / 2"));
 		Assert.Equal(2, Find<GameRules>().playerTurns.Count(ai => ai));
@@ -138,6 +146,8 @@ public class StartTests : GameTest
 		float distance = Vector3.Distance(camera.position, table.position);
 		Run("hold a 1");
 		Assert.Equal(distance + 0.3f, Vector3.Distance(camera.position, table.position), 2);
+		Run("hold z 0.5");
+		Assert.Equal(distance + 0.15f, Vector3.Distance(camera.position, table.position), 2);
 		Run("key c");
 		Assert.Equal(new Vector3(0, 2.49f, 0), camera.position);
 	}
