@@ -44,9 +44,7 @@ namespace UnityEngine
 
 		internal static void Created(MonoBehaviour mb) { toAwake.Add(mb); toStart.Add(mb); }
 
-		static IEnumerable<MonoBehaviour> Behaviours() =>
-			objects.ToList().Where(o => !o.destroyed && o.activeInHierarchy)
-				.SelectMany(o => o.components.OfType<MonoBehaviour>().ToList()).Where(b => b.enabled && !b.destroyed);
+		static IEnumerable<MonoBehaviour> Behaviours() => Components<MonoBehaviour>().Where(b => b.enabled);
 
 		public static void Frame()
 		{
@@ -77,7 +75,7 @@ namespace UnityEngine
 		}
 
 		internal static IEnumerable<T> Components<T>() where T : Component =>
-			objects.ToList().Where(o => !o.destroyed && o.activeInHierarchy).SelectMany(o => o.components.OfType<T>().ToList());
+			objects.ToList().Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<T>().ToList());
 
 		static void FlushStarts()
 		{
@@ -111,7 +109,6 @@ namespace UnityEngine
 			o.destroyed = true;
 			foreach (Component c in o.components) c.destroyed = true;
 			objects.Remove(o);
-			coroutines.RemoveAll(c => c.owner.destroyed);
 		}
 
 		// The player is closing, as when its window is closed: OnApplicationQuit goes to every behaviour;

@@ -18,8 +18,10 @@ namespace UnityEngine
 	{
 		static readonly bool[] held = new bool[3], wasHeld = new bool[3];
 		static readonly HashSet<string> keys = new HashSet<string>(), keysBefore = new HashSet<string>();
-		static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
+		static readonly bool[] Down = new bool[3], Up = new bool[3];
+		static List<string> KeysDown = new List<string>();
 		static Vector2? pendingScroll;
+		internal static Vector2? Wheel;
 		// Origin bottom left, as Unity's.
 		public static Vector3 mousePosition { get; private set; }
 		public static Touch[] touches => new Touch[0];
@@ -35,7 +37,7 @@ namespace UnityEngine
 		internal static void Reset()
 		{
 			for (int i = 0; i < 3; i++) held[i] = wasHeld[i] = false;
-			keys.Clear(); keysBefore.Clear(); axes.Clear(); pendingScroll = null;
+			keys.Clear(); keysBefore.Clear(); pendingScroll = null;
 			mousePosition = new Vector3(-1, -1, 0);
 		}
 
@@ -46,17 +48,14 @@ namespace UnityEngine
 			keysBefore.Clear(); keysBefore.UnionWith(keys);
 			Wheel = pendingScroll;
 			pendingScroll = null;
-			axes["Mouse ScrollWheel"] = Wheel?.y ?? 0;
 		}
-		static readonly bool[] Down = new bool[3], Up = new bool[3];
-		static List<string> KeysDown = new List<string>();
-		internal static Vector2? Wheel;
 
 		public static bool GetMouseButton(int button) => held[button];
 		public static bool GetMouseButtonDown(int button) => Down[button];
 		public static bool GetMouseButtonUp(int button) => Up[button];
 		public static bool GetKey(string name) => keys.Contains(name);
 		public static bool GetKeyDown(string name) => KeysDown.Contains(name);
-		public static float GetAxis(string name) => axes.TryGetValue(name, out float v) ? v : 0;
+		// Only the wheel feeds an axis.
+		public static float GetAxis(string name) => name == "Mouse ScrollWheel" ? Wheel?.y ?? 0 : 0;
 	}
 }

@@ -77,7 +77,7 @@ namespace UnityEngine
 		}
 		public static GameObject FindGameObjectWithTag(string tag) => FindGameObjectsWithTag(tag).FirstOrDefault();
 		public static GameObject[] FindGameObjectsWithTag(string tag) =>
-			Engine.objects.Where(o => o.tag == tag && o.activeInHierarchy && !o.destroyed).ToArray();
+			Engine.objects.Where(o => o.tag == tag && o.activeInHierarchy).ToArray();
 	}
 
 	public sealed class Transform : Component, IEnumerable

@@ -73,9 +73,8 @@ namespace UnityEngine
 					Vector3 p = t.position;
 					p.y = Math.Max(half, p.y - body.fallSpeed * dt);
 					t.position = p;
-					if (p.y <= half) Land(body, half);
 				}
-				else if (!body.sleeping) Land(body, half);
+				if (t.position.y - half <= 1e-4f && !body.sleeping) Land(body, half);
 			}
 		}
 
@@ -94,6 +93,8 @@ namespace UnityEngine
 				Engine.SendMessage(body.gameObject, "OnCollisionEnter", new Collision { gameObject = table, relativeVelocity = new Vector3(0, impact, 0) });
 		}
 
+		static float Axis(Vector3 v, int a) => a == 0 ? v.x : a == 1 ? v.y : v.z;
+
 		public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance)
 		{
 			hit = default;
@@ -105,10 +106,8 @@ namespace UnityEngine
 				bool miss = false;
 				for (int a = 0; a < 3 && !miss; a++)
 				{
-					float o = a == 0 ? ray.origin.x : a == 1 ? ray.origin.y : ray.origin.z;
-					float d = a == 0 ? ray.direction.x : a == 1 ? ray.direction.y : ray.direction.z;
-					float lo = (a == 0 ? p.x : a == 1 ? p.y : p.z) - Math.Abs(a == 0 ? s.x : a == 1 ? s.y : s.z) / 2;
-					float hi = lo + Math.Abs(a == 0 ? s.x : a == 1 ? s.y : s.z);
+					float o = Axis(ray.origin, a), d = Axis(ray.direction, a);
+					float lo = Axis(p, a) - Math.Abs(Axis(s, a)) / 2, hi = lo + Math.Abs(Axis(s, a));
 					if (Math.Abs(d) < 1e-9f) { miss = o < lo || o > hi; continue; }
 					float t1 = (lo - o) / d, t2 = (hi - o) / d;
 					near = Math.Max(near, Math.Min(t1, t2));
