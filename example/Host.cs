@@ -88,7 +88,7 @@ public static class Host
 			GameObject o = Engine.objects.FirstOrDefault(g => g.name == target.Substring(1) && g.activeInHierarchy);
 			Camera camera = Camera.main;
 			if (o == null || camera == null) { why = "no object " + target.Substring(1) + " in view"; return null; }
-			Vector3 s = camera.WorldToScreenPoint(o.transform.position);
+			Vector3 s = SeenAt(camera, o);
 			p = new Vector2(s.x, Screen.height - s.y);
 		}
 		else
@@ -99,6 +99,10 @@ public static class Host
 		if (p.x < 0 || p.y < 0 || p.x >= Screen.width || p.y >= Screen.height) { why = $"{p.x:0},{p.y:0} is off the screen"; return null; }
 		return p;
 	}
+
+	// Where an object is seen: the middle of its top, which a neighbour of the same height never hides from above.
+	static Vector3 SeenAt(Camera camera, GameObject o) =>
+		camera.WorldToScreenPoint(o.transform.position + new Vector3(0, Math.Abs(o.transform.localScale.y) / 2, 0));
 
 	// The face a die shows on top, from the dice art: forward 6, back 1, right 2, left 5, up 3, down 4.
 	static int TopFace(Transform t)
@@ -117,11 +121,13 @@ public static class Host
 		{
 			s.Append($"  object {o.name} at {o.transform.position} turned {o.transform.rotation} {o.GetComponent<Renderer>().material}");
 			if (o.tag == "Dice") s.Append(" shows " + TopFace(o.transform));
-			Vector3 p = camera != null ? camera.WorldToScreenPoint(o.transform.position) : new Vector3(-1, -1, -1);
+			Vector3 p = camera != null ? SeenAt(camera, o) : new Vector3(-1, -1, -1);
 			if (p.z > 0 && p.x >= 0 && p.x < Screen.width && p.y > 0 && p.y <= Screen.height) s.Append($", seen at {p.x:0},{Screen.height - p.y:0}");
 			s.AppendLine();
 		}
 		if (camera != null) s.AppendLine($"  camera at {camera.transform.position} turned {camera.transform.rotation}");
+		foreach (Light l in Engine.objects.Where(o => o.activeInHierarchy).Select(o => o.GetComponent<Light>()).Where(l => l != null))
+			s.AppendLine($"  light {l.name} shadows {l.shadows}");
 		foreach (AudioSource a in Engine.objects.Where(o => o.activeInHierarchy).Select(o => o.GetComponent<AudioSource>()).Where(a => a != null && a.isPlaying))
 			s.AppendLine($"  playing {a.clip.name} on {a.name}, volume {a.volume:0.00}" + (a.mute ? ", muted" : ""));
 		return s.ToString();

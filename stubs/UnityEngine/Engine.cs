@@ -1,6 +1,6 @@
 // Stand-in of the Unity engine (UnityEngine): the player loop that the host drives one frame at a time.
 // A scene load runs Awake then Start on every new behaviour before any Update; then each frame runs
-// input, Update, coroutines, animations, physics, LateUpdate, OnMouseOver and OnGUI (as Unity, for
+// input, OnMouseOver, Update, coroutines, animations, physics, LateUpdate and OnGUI (as Unity, for
 // Layout then Repaint, and for Layout then the input event before them). Game time
 // advances by a fixed step (1/30 s) a frame. An exception in one callback is logged and the loop goes on.
 using System;
@@ -51,14 +51,14 @@ namespace UnityEngine
 			if (hasQuit) return;
 			FlushStarts();
 			Input.BeginFrame();
+			Camera cam = Camera.main;
+			if (cam != null && Physics.Raycast(cam.ScreenPointToRay(Input.mousePosition), out RaycastHit hit, float.MaxValue))
+				SendMessage(hit.transform.gameObject, "OnMouseOver", null);
 			foreach (MonoBehaviour b in Behaviours()) Call(b, "Update");
 			StepCoroutines();
 			foreach (Animation a in Components<Animation>()) a.Advance(Time.deltaTime);
 			Physics.Step(Time.deltaTime);
 			foreach (MonoBehaviour b in Behaviours()) Call(b, "LateUpdate");
-			Camera cam = Camera.main;
-			if (cam != null && Physics.Raycast(cam.ScreenPointToRay(Input.mousePosition), out RaycastHit hit, float.MaxValue))
-				SendMessage(hit.transform.gameObject, "OnMouseOver", null);
 			foreach (Event e in GUI.BeginFrame())
 			{
 				GUI.BeginPass(e);

@@ -2,7 +2,7 @@
 // frame draws is recorded (kind, text or texture name, rect on the screen, value, enabled) for the
 // host's screen text. A click is mouse down on one frame and up on the next: Button, Toggle and
 // SelectionGrid answer on the up inside their rect when GUI.enabled; a slider takes its value from x
-// on the down; the wheel scrolls a scroll view; a TextField takes the focus on the down.
+// on the down, over its width less a thumb; the wheel scrolls a scroll view; a TextField takes the focus on the down.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -184,7 +184,8 @@ namespace UnityEngine
 		{
 			if (enabled && Event.current.type == EventType.MouseDown && MouseIn(r))
 			{
-				value = left + Mathf.Clamp01((ToGUI(ScreenMouse).x - r.x) / r.width) * (right - left);
+				// Over the width less the default skin's thumb (10 wide), from half a thumb in at each end.
+				value = left + Mathf.Clamp01((ToGUI(ScreenMouse).x - r.x - 5) / (r.width - 10)) * (right - left);
 				Event.current.Use();
 			}
 			Record("Slider", r, null, skin.horizontalSlider, value.ToString("0.##", CultureInfo.InvariantCulture));

@@ -55,7 +55,7 @@ namespace UnityEngine
 		public static bool GetMouseButtonUp(int button) => Up[button];
 		public static bool GetKey(string name) => keys.Contains(name);
 		public static bool GetKeyDown(string name) => KeysDown.Contains(name);
-		// Only the wheel feeds an axis.
-		public static float GetAxis(string name) => name == "Mouse ScrollWheel" ? Wheel?.y ?? 0 : 0;
+		// Only the wheel feeds an axis: 0.1 a notch (the GUI event's 3), positive when it turns away from the player.
+		public static float GetAxis(string name) => name == "Mouse ScrollWheel" ? -(Wheel?.y ?? 0) / 30 : 0;
 	}
 }

@@ -2,7 +2,8 @@
 // No physics engine: a body that is not kinematic and uses gravity falls (9.81 m/s2) until its bottom
 // reaches y = 0, the table top, where it rests and sleeps. If it was given a force, a torque or an
 // angular velocity since it last rested, it comes to rest on a random one of the 24 right-angle
-// orientations; else it keeps its rotation, squared to the nearest one. On landing it is sent
+// orientations; else it keeps its rotation, squared to the nearest one. A body that comes to rest
+// overlapping a resting body is moved sideways, on the table, just out of its box. On landing it is sent
 // OnCollisionEnter with the object tagged Table. Raycasts hit the nearest object that has a Collider,
 // taken as the axis-aligned box of its position and scale.
 using System;
@@ -88,9 +89,28 @@ namespace UnityEngine
 			t.rotation = body.tumbled ? Orientations[Random.Range(0, Orientations.Count)]
 				: Orientations.OrderByDescending(o => Math.Abs(Quaternion.Dot(o, t.rotation))).First();
 			body.fallSpeed = 0; body.tumbled = false; body.sleeping = true;
+			// No contact between bodies: one that comes to rest in a resting body's box is moved sideways, just out of it.
+			for (int i = 0; i < 10; i++)
+			{
+				Transform other = Engine.Components<Rigidbody>().FirstOrDefault(o => o != body && o.sleeping && !o.isKinematic && Depth(t, o.transform) > 1e-5f)?.transform;
+				if (other == null) break;
+				Vector3 d = t.position - other.position, reach = (Abs(t.localScale) + Abs(other.localScale)) / 2;
+				if (reach.x - Math.Abs(d.x) < reach.z - Math.Abs(d.z)) p.x = other.position.x + (d.x < 0 ? -reach.x : reach.x);
+				else p.z = other.position.z + (d.z < 0 ? -reach.z : reach.z);
+				t.position = p;
+			}
 			GameObject table = GameObject.FindGameObjectWithTag("Table");
 			if (table != null)
 				Engine.SendMessage(body.gameObject, "OnCollisionEnter", new Collision { gameObject = table, relativeVelocity = new Vector3(0, impact, 0) });
+		}
+
+		static Vector3 Abs(Vector3 v) => new Vector3(Math.Abs(v.x), Math.Abs(v.y), Math.Abs(v.z));
+
+		// How far two boxes reach into each other: the least over the three axes.
+		static float Depth(Transform a, Transform b)
+		{
+			Vector3 gap = (Abs(a.localScale) + Abs(b.localScale)) / 2 - Abs(a.position - b.position);
+			return Math.Min(gap.x, Math.Min(gap.y, gap.z));
 		}
 
 		static float Axis(Vector3 v, int a) => a == 0 ? v.x : a == 1 ? v.y : v.z;

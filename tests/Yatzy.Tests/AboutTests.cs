@@ -33,6 +33,8 @@ public class AboutTests : GameTest
 		Run("wait 6");
 		Assert.Equal("Game", Application.loadedLevelName);
 		Assert.False(GUIAbout.unlocked);
+		Run("click \"About\"", "wait 0.5");
+		Assert.True(Shows("Not Registered"));
 	}
 
 	[Fact]

@@ -101,11 +101,11 @@ public abstract class GameTest : IDisposable
 
 	protected static GUIControl After(string textStart) => GUI.drawn[GUI.drawn.FindIndex(c => c.text.StartsWith(textStart)) + 1];
 
-	// Clicks the slider drawn after that label at a value.
+	// Clicks the slider drawn after that label at a value: over its width less the thumb, as the stand-in's.
 	protected static string Slide(string label, float value, float min, float max)
 	{
 		Rect r = After(label).rect;
-		return Run($"click {r.x + Math.Min(r.width - 1, (value - min + 0.5f) / (max - min) * r.width):0} {r.center.y:0}");
+		return Run($"click {r.x + 5 + Math.Min(1, (value - min + 0.5f) / (max - min)) * (r.width - 10):0} {r.center.y:0}");
 	}
 
 	// Clicks a player's cell in the row of that name.

@@ -85,7 +85,7 @@ public class StartTests : GameTest
 	{
 		Start();
 		Run("click \"Settings\"", "key left", "wait 2", "click \"Faster Render\"", "wait 0.1");
-		Assert.Equal(LightShadows.None, Find<Light>().shadows);
+		Assert.Contains("light Light shadows None", Run("screen"));
 		float turned = Object("Preview Table").transform.eulerAngles.y;
 		Run("wait 1");
 		Assert.Equal(20, Object("Preview Table").transform.eulerAngles.y - turned, 0);
@@ -100,6 +100,9 @@ public class StartTests : GameTest
 		Run("click \"Match\"");
 		Slide("Number of Players", 4, 1, 6);
 		Slide("Computer Opponents", 2, 0, 5);
+		Rect rolls = After("Rolls per Turn").rect;
+		Run($"click {rolls.x + rolls.width - 1:0} {rolls.center.y:0}");
+		Assert.Equal(5, GameConfig.numRollsTurn);
 		Slide("Rolls per Turn", 2, 1, 5);
 		Run("key left", "wait 2");
 		Run($"click {After("Music Volume").rect.x:0} {After("Music Volume").rect.center.y:0}");
@@ -148,6 +151,8 @@ public class StartTests : GameTest
 		Assert.Equal(distance + 0.3f, Vector3.Distance(camera.position, table.position), 2);
 		Run("hold z 0.5");
 		Assert.Equal(distance + 0.15f, Vector3.Distance(camera.position, table.position), 2);
+		Run("scroll 0 -3");
+		Assert.Equal((distance + 0.15f) * 29 / 30, Vector3.Distance(camera.position, table.position), 2);
 		Run("key c");
 		Assert.Equal(new Vector3(0, 2.49f, 0), camera.position);
 	}

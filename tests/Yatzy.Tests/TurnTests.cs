@@ -49,6 +49,15 @@ public class TurnTests : GameTest
 		Run("wait 2");
 		Assert.Equal(1, Rules.numRolls);
 		Assert.All(Rules.diceResult, face => Assert.InRange(face, 1, 6));
+		Run("click @Cup", "wait 4", "click @Cup", "wait 4");
+		foreach (int a in Enumerable.Range(1, 5))
+			foreach (int b in Enumerable.Range(a + 1, 5 - a))
+				Assert.True(Vector3.Distance(Die(a).transform.position, Die(b).transform.position) >= 0.06f - 1e-4f);
+		foreach (int n in Enumerable.Range(1, 5))
+		{
+			Run($"click @Dice {n}");
+			Assert.True(Die(n).locked);
+		}
 	}
 
 	[Fact]
@@ -83,6 +92,9 @@ public class TurnTests : GameTest
 		Assert.True(shook);
 		Assert.True(kept);
 		Assert.Equal(1, Rules.turnsOut[1]);
+		Assert.True(Vector3.Distance(new Vector3(0, 0.15f, 0.9f), Object("Cup").transform.position) < 0.1f);
+		Run("click @Cup", "wait 4", "click @Cup", "wait 3");
+		Assert.Equal(1, Rules.numRolls);
 	}
 
 	[Fact]

@@ -213,21 +213,9 @@ public class GUIAbout : MonoBehaviour
 		GUI.Label(new Rect(maxwidth/2-250, maxheight/2+110, 500, 60), message);
 	}
 	
-	//The key code of an email for a product: a deterministic code made from both
+	//Stand-in of the maker's key algorithm, which is not in these files: it makes no key, so every key code is refused here
 	public static string generatePassword(string email, string product)
 	{
-		byte[] hash = System.Security.Cryptography.SHA256.HashData(System.Text.Encoding.UTF8.GetBytes(email+":"+product));
-		
-		string code = string.Empty;
-		
-		for(var i = 0; i < 10; i++)
-		{
-			if(i > 0 && i % 2 == 0)
-			code += "-";
-			
-			code += hash[i].ToString("X2");
-		}
-		
-		return code;
+		return null;
 	}
 }
