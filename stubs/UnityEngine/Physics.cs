@@ -92,11 +92,11 @@ namespace UnityEngine
 			// No contact between bodies: one that comes to rest in a resting body's box is moved sideways, just out of it.
 			for (int i = 0; i < 10; i++)
 			{
-				Transform other = Engine.Components<Rigidbody>().FirstOrDefault(o => o != body && o.sleeping && !o.isKinematic && Depth(t, o.transform) > 1e-5f)?.transform;
+				Transform other = Engine.Components<Rigidbody>().FirstOrDefault(o => o != body && o.sleeping && !o.isKinematic && Depth(Gap(t, o.transform)) > 1e-5f)?.transform;
 				if (other == null) break;
-				Vector3 d = t.position - other.position, reach = (Abs(t.localScale) + Abs(other.localScale)) / 2;
-				if (reach.x - Math.Abs(d.x) < reach.z - Math.Abs(d.z)) p.x = other.position.x + (d.x < 0 ? -reach.x : reach.x);
-				else p.z = other.position.z + (d.z < 0 ? -reach.z : reach.z);
+				Vector3 gap = Gap(t, other), d = t.position - other.position;
+				if (gap.x < gap.z) p.x += d.x < 0 ? -gap.x : gap.x;
+				else p.z += d.z < 0 ? -gap.z : gap.z;
 				t.position = p;
 			}
 			GameObject table = GameObject.FindGameObjectWithTag("Table");
@@ -106,12 +106,9 @@ namespace UnityEngine
 
 		static Vector3 Abs(Vector3 v) => new Vector3(Math.Abs(v.x), Math.Abs(v.y), Math.Abs(v.z));
 
-		// How far two boxes reach into each other: the least over the three axes.
-		static float Depth(Transform a, Transform b)
-		{
-			Vector3 gap = (Abs(a.localScale) + Abs(b.localScale)) / 2 - Abs(a.position - b.position);
-			return Math.Min(gap.x, Math.Min(gap.y, gap.z));
-		}
+		// How far two boxes reach into each other along each axis; they overlap by the least of the three.
+		static Vector3 Gap(Transform a, Transform b) => (Abs(a.localScale) + Abs(b.localScale)) / 2 - Abs(a.position - b.position);
+		static float Depth(Vector3 gap) => Math.Min(gap.x, Math.Min(gap.y, gap.z));
 
 		static float Axis(Vector3 v, int a) => a == 0 ? v.x : a == 1 ? v.y : v.z;
 
