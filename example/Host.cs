@@ -100,9 +100,14 @@ public static class Host
 		return p;
 	}
 
-	// Where an object is seen: the middle of its top, which a neighbour of the same height never hides from above.
-	static Vector3 SeenAt(Camera camera, GameObject o) =>
-		camera.WorldToScreenPoint(o.transform.position + new Vector3(0, Math.Abs(o.transform.localScale.y) / 2, 0));
+	// Where an object is seen: its centre, which stays on it when it moves a little; where another object
+	// hides the centre, the middle of its top, which a neighbour of the same height never hides from above.
+	static Vector3 SeenAt(Camera camera, GameObject o)
+	{
+		Vector3 centre = camera.WorldToScreenPoint(o.transform.position);
+		bool hidden = centre.z > 0 && Physics.Raycast(camera.ScreenPointToRay(centre), out RaycastHit hit, float.MaxValue) && hit.transform != o.transform;
+		return hidden ? camera.WorldToScreenPoint(o.transform.position + new Vector3(0, Math.Abs(o.transform.localScale.y) / 2, 0)) : centre;
+	}
 
 	// The face a die shows on top, from the dice art: forward 6, back 1, right 2, left 5, up 3, down 4.
 	static int TopFace(Transform t)

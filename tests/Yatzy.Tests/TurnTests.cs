@@ -93,6 +93,7 @@ public class TurnTests : GameTest
 		Assert.True(kept);
 		Assert.Equal(1, Rules.turnsOut[1]);
 		Assert.True(Vector3.Distance(new Vector3(0, 0.15f, 0.9f), Object("Cup").transform.position) < 0.1f);
+		Object("Cup").transform.position = new Vector3(0, 0.18f, 0.9f);
 		Run("click @Cup", "wait 4", "click @Cup", "wait 3");
 		Assert.Equal(1, Rules.numRolls);
 	}
