@@ -65,7 +65,7 @@ public static class Host
 			case "size": Screen.SetResolution((int)Number(args[0]), (int)Number(args[1]), false); Engine.Frame(); return string.Empty;
 			case "seed": UnityEngine.Random.InitState((int)Number(rest)); return string.Empty;
 			case "screen": return ScreenText();
-			case "quit": Engine.Quit(); return string.Empty;
+			case "quit": Engine.Quit(); Engine.Frame(); return string.Empty;
 			default: return "unknown command: " + words[0] + "\n";
 		}
 	}

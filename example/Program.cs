@@ -12,6 +12,6 @@ public static class Program
 		string line;
 		while (!Engine.hasQuit && (line = Console.ReadLine()) != null)
 			Console.Write(Host.Run(line));
-		if (!Engine.hasQuit) Engine.Quit();
+		if (!Engine.hasQuit) Host.Run("quit");
 	}
 }

@@ -41,11 +41,7 @@ namespace UnityEngine
 		// Done at the end of the frame: the objects not kept by DontDestroyOnLoad go, the host builds the scene.
 		public static void LoadLevel(string name) => Engine.pendingLevel = name;
 		public static void OpenURL(string url) => Console.WriteLine("OpenURL: " + url);
-		public static void Quit()
-		{
-			if (Engine.inQuit) Engine.quitConfirmed = true;
-			else Engine.quitRequested = true;
-		}
+		public static void Quit() => Engine.quitRequested = true;
 		public static void CancelQuit() => Engine.quitCancelled = true;
 	}
 

@@ -24,14 +24,14 @@ namespace UnityEngine
 		static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 		internal static string pendingLevel;
-		internal static bool quitRequested, quitCancelled, quitConfirmed, inQuit;
+		internal static bool quitRequested, quitCancelled;
 
 		// Forgets every object and all engine state, as a new start of the player does.
 		public static void Reset()
 		{
 			objects.Clear(); toAwake.Clear(); toStart.Clear(); coroutines.Clear();
 			frameCount = 0; exceptions = 0; hasQuit = false; pendingLevel = null;
-			quitRequested = quitCancelled = quitConfirmed = inQuit = false;
+			quitRequested = quitCancelled = false;
 			Time.Reset(); Input.Reset(); GUI.Reset(); PlayerPrefs.Reset(); Application.Reset();
 		}
 
@@ -112,15 +112,13 @@ namespace UnityEngine
 		}
 
 		// The player is closing, as when its window is closed: OnApplicationQuit goes to every behaviour;
-		// a CancelQuit there keeps the player running unless Quit is called again.
+		// a CancelQuit there keeps the player running. Application.Quit, even from OnApplicationQuit, asks
+		// for a new quit, done at the end of the frame.
 		public static void Quit()
 		{
-			quitRequested = false;
-			if (inQuit) { quitConfirmed = true; return; }
-			inQuit = true; quitCancelled = false; quitConfirmed = false;
+			quitRequested = quitCancelled = false;
 			foreach (MonoBehaviour b in Behaviours()) Call(b, "OnApplicationQuit");
-			inQuit = false;
-			if (quitCancelled && !quitConfirmed) return;
+			if (quitCancelled) return;
 			PlayerPrefs.Save();
 			hasQuit = true;
 		}

@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -51,9 +52,31 @@ public class RuleTests : GameTest
 		Assert.Equal(6, Scores(9, 2, 2, 3, 3, 5));
 		Assert.Equal(10, Scores(10, 3, 2, 5, 2, 3));
 		Assert.Equal(0, Scores(10, 2, 2, 3, 4, 5));
+		Assert.Equal(10, Scores(9, 2, 2, 5, 5, 1));
 		GameConfig.oneTwoPair = 2;
 		Assert.Equal(16, Scores(9, 2, 2, 3, 4, 5));
 		Assert.Equal(15, Scores(10, 2, 2, 3, 3, 5));
+	}
+
+	// The computer's choice once its time to think has passed, with these cells used.
+	static void ComputerChooses(int[] faces, params int[] used)
+	{
+		Set(faces);
+		Rules.isAI = true;
+		foreach (int cell in used)
+			Rules.patternButton[0][cell] = true;
+		Rules.Hint();
+		typeof(GameRules).GetField("AIScoreTime", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(Rules, 0f);
+		Rules.Hint();
+	}
+
+	[Fact]
+	public void TheComputerKeepsTheDiceOfTheLongestPatternInReachAndScoresFiveOfAKind()
+	{
+		ComputerChooses(new[] { 2, 2, 3, 5, 6 }, 0, 1, 2, 3, 4, 5, 9, 17);
+		Assert.Equal(new[] { 2, 3, 5, 6 }, Rules.DBList.Select(die => die.faceSideUp).OrderBy(face => face));
+		ComputerChooses(new[] { 6, 6, 6, 6, 6 }, 16);
+		Assert.True(Rules.patternButton[0][12]);
 	}
 
 	[Fact]
@@ -106,6 +129,8 @@ public class RuleTests : GameTest
 		Rules.numRolls = 2;
 		Assert.Equal(11, Scores(17, 1, 2, 3, 4, 6));
 		Assert.Equal(0, Scores(9, 2, 2, 1, 3, 4));
+		GameConfig.rollPenalty = 10;
+		Assert.Equal(0, Scores(17, 1, 1, 2, 1, 2));
 		Rules.numRolls = 1;
 		Assert.Equal(16, Scores(17, 1, 2, 3, 4, 6));
 	}

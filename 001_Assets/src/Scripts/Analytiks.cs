@@ -72,14 +72,16 @@ public class Analytiks : MonoBehaviour
 		public static IEnumerator reportDevice ()
 		{	
 			logDate = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
-			File.AppendAllText(logspath+separator+gameName+".log", logDate+" Device: "+Application.platform+" "+SystemInfo.deviceUniqueIdentifier+Environment.NewLine);
+			if (logspath != null)
+				File.AppendAllText(logspath+separator+gameName+".log", logDate+" Device: "+Application.platform+" "+SystemInfo.deviceUniqueIdentifier+Environment.NewLine);
 			yield break;
 		}	
 		
 		public static IEnumerator LogEvent (string @event)
 		{	
 			logDate = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
-			File.AppendAllText(logspath+separator+gameName+".log", logDate+" "+@event+" Runs: "+runs+" Session: "+session+Environment.NewLine);
+			if (logspath != null)
+				File.AppendAllText(logspath+separator+gameName+".log", logDate+" "+@event+" Runs: "+runs+" Session: "+session+Environment.NewLine);
 			yield break;
 		}
 	}

@@ -72,7 +72,7 @@ public class CameraControl : MonoBehaviour
 		}		
 						
 			if (Input.GetMouseButton(0) || Input.GetMouseButton(1))
-			if (!animating) animating = false;
+			if (animating) animating = false;
 			if (Input.GetMouseButton(1) || Input.GetKey("space"))
 				if (Input.touchCount == 0)	
 				{

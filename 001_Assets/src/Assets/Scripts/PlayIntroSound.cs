@@ -393,11 +393,11 @@ public class PlayIntroSound : MonoBehaviour{
 	if(publmayorversion!=mayorversion)
         if(GUI.Button(new Rect((widthF/2)-130,  heightF-80,  260,  60), LanguageManager.GetText("Download New Version"))){           
                 if(Application.platform==RuntimePlatform.OSXPlayer)
-                    Application.OpenURL("http://www.quabetix.com/"+gameNameURL+"/downloads/MacOSX/"+gameNameZIP+".zip");
+                    Application.OpenURL("https://www.quabetix.com/"+gameNameURL+"/downloads/MacOSX/"+gameNameZIP+".zip");
                 if(Application.platform==RuntimePlatform.WindowsPlayer)
-                    Application.OpenURL("http://www.quabetix.com/"+gameNameURL+"/downloads/Windows/"+gameNameZIP+".zip");
+                    Application.OpenURL("https://www.quabetix.com/"+gameNameURL+"/downloads/Windows/"+gameNameZIP+".zip");
                 if(Application.platform==RuntimePlatform.LinuxPlayer)
-                    Shell.shell("xdg-open","http://www.quabetix.com/"+gameNameURL+"/downloads/Linux/"+gameNameZIP+".zip");
+                    Shell.shell("xdg-open","https://www.quabetix.com/"+gameNameURL+"/downloads/Linux/"+gameNameZIP+".zip");
         }
         GUI.skin.label.alignment= TextAnchor.UpperLeft;
     }

@@ -230,7 +230,7 @@ public class DiceBehavior : MonoBehaviour {
 
 		afterLand = false;
 		transform.rotation = Target.rotation;
-		Target.localRotation = new Quaternion(0,0,0,0);
+		Target.localRotation = Quaternion.identity;
 
 		if(Parent != null){
 			transform.parent = Parent;
@@ -312,7 +312,7 @@ public class DiceBehavior : MonoBehaviour {
 		
 		afterLand = false;
 		transform.rotation = Target.rotation;
-		Target.localRotation = new Quaternion(0,0,0,0);
+		Target.localRotation = Quaternion.identity;
 
 		if(Parent != null){
 			transform.parent = Parent;

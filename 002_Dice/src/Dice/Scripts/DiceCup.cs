@@ -237,7 +237,7 @@ public class DiceCup : MonoBehaviour {
 
 	//		Dices have been thrown: they are ready to be Gather to the cup
 	void EndThrowing(){
-		bThrowing = true;
+		bThrowing = false;
 		GatherDicesButton = true;
 		checkDiceSleep = true;
 	}

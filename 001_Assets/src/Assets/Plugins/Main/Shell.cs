@@ -26,8 +26,11 @@ public class Shell : MonoBehaviour
 	public static string shell(string filename, string arguments)
 	{
 		Process process = Shell.shellp(filename, arguments);
+		process.StandardInput.Close();
+		process.BeginErrorReadLine();
 		string result = process.StandardOutput.ReadToEnd();
 		process.WaitForExit();
+		process.Dispose();
 		return result;
 	}
 

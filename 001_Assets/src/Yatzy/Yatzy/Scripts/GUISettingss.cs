@@ -508,15 +508,15 @@ public class GUISettingss : MonoBehaviour
 		{
 			if (Application.platform == RuntimePlatform.OSXPlayer)
 			{
-				Application.OpenURL("http://www.dicegames.example/Yatzy/downloads/MacOSX/Yatzy.zip");
+				Application.OpenURL("https://www.dicegames.example/Yatzy/downloads/MacOSX/Yatzy.zip");
 			}
 			if (Application.platform == RuntimePlatform.WindowsPlayer)
 			{
-				Application.OpenURL("http://www.dicegames.example/Yatzy/downloads/Windows/Yatzy.zip");
+				Application.OpenURL("https://www.dicegames.example/Yatzy/downloads/Windows/Yatzy.zip");
 			}
 			if (Application.platform == RuntimePlatform.LinuxPlayer)
 			{
-				Shell.shell("xdg-open", "http://www.dicegames.example/Yatzy/downloads/Linux/Yatzy.zip");
+				Shell.shell("xdg-open", "https://www.dicegames.example/Yatzy/downloads/Linux/Yatzy.zip");
 			}
 		}
 		

@@ -1186,6 +1186,11 @@ public class GameRules : MonoBehaviour {
 
             case 17: //CHANCE
                         scoreCard[player][choice] = Chance(true) - penalty;
+
+                        if (scoreCard[player][choice] < 0) {
+                            scoreCard[player][choice] = 0;
+                        }
+
                         scoreCard[player][18] += scoreCard[player][choice];
                         break;
         }
@@ -1233,6 +1238,7 @@ public class GameRules : MonoBehaviour {
         int gp = 0;
         int gp_2 = 0;
         List<int> list = new List<int>();
+        pairsFlag = false;
 
         for (int i = 0; i < localResults.Length; i++) {
             localResults[i] = diceResult[i];
@@ -1877,7 +1883,7 @@ public class GameRules : MonoBehaviour {
                     if (!skipScoring && (AIList[choice] == 9 || AIList[choice] == 11 || AIList[choice] == 12)) {//Two pair check
                         if (!patternButton[player][10] || !patternButton[player][11] || !patternButton[player][12] ||
 									!patternButton[player][13] || !patternButton[player][16]) {
-                            if (numRolls < GameConfig.numRollsTurn) {
+                            if (numRolls < GameConfig.numRollsTurn && AIViablesDices[AIList[choice]].Count < 5) {
                                 AICouldBeBetter = true;
                                 skipScoring = true;
                             }
@@ -2110,9 +2116,11 @@ public class GameRules : MonoBehaviour {
     private int BestViablePossibility(List<int> viableList) {
 
         int best = 0;
+        int counter = 0;
 
         for (int i = 0; i < viableList.Count; i++) {
-            if (AIViablesDices[viableList[i]].Count >= best && turnsOut[player] < numTurns[player]) {
+            if (AIViablesDices[viableList[i]].Count >= counter && turnsOut[player] < numTurns[player]) {
+                counter = AIViablesDices[viableList[i]].Count;
                 best = viableList[i];
             }
         }

@@ -29,6 +29,9 @@ public class GUINavegation : MonoBehaviour
 	
 	private bool isMobile = false;
 	
+	//Bool for the quit that is already saved
+	private bool quitSaved = false;
+	
 	void Start () 
 	{	
 		StartCoroutine(Analytiks.LogEvent("Load Scene"));
@@ -158,6 +161,8 @@ public class GUINavegation : MonoBehaviour
 	//User closed the game by 'Force Quit' not through a quit button.
 	void OnApplicationQuit() 
 	{
+		if (quitSaved) return;
+		quitSaved = true;
 		Application.CancelQuit();
 		StartCoroutine(Analytiks.LogEvent("Quit Game"));
 		SavePrefs(true);

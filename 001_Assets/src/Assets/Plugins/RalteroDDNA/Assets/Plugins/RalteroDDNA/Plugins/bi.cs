@@ -220,8 +220,17 @@ public class bi : MonoBehaviour
 		string[] fields = line.Split(',');
 		string baseName = fields[0].Replace(" ", string.Empty);
 		this.songfilename = baseName + this.ext;
-		while (this.played(line) || (this.offline && !File.Exists(this.SongFilePath())))
+		while (this.played(line) || fields.Length < 3 || (this.offline && !File.Exists(this.SongFilePath())))
 		{
+			// A line that can't be played counts as played; once every line has, the list starts again.
+			if (!this.played(line))
+			{
+				this.playedSongs.Add(line);
+			}
+			if (new HashSet<string>(lines).Count == this.playedSongs.length)
+			{
+				this.playedSongs.Clear();
+			}
 			line = lines[UnityEngine.Random.Range(0, lines.Length)];
 			fields = line.Split(',');
 			baseName = fields[0].Replace(" ", string.Empty);
