@@ -22,7 +22,7 @@ public static class Host
 	public static void Start()
 	{
 		Engine.Reset();
-		Application.dataPath = Path.Combine(Root, "001_Assets/src/Assets");
+		Application.dataPath = Path.Combine(Root, "Assets");
 		Engine.sceneBuilder = Scenes.Build;
 		Engine.Start("Splash");
 	}

@@ -27,7 +27,7 @@ public class LanguageTests : GameTest
 	[Fact]
 	public void AKeyNoFileHoldsComesBackAsItIs()
 	{
-		Application.dataPath = Path.Combine(Host.Root, "001_Assets/src/Assets");
+		Application.dataPath = Path.Combine(Host.Root, "Assets");
 		var load = LanguageManager.LoadLanguage(3);
 		while (load.MoveNext()) { }
 		Assert.True(LanguageManager.allDone);
