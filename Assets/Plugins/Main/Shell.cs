@@ -1,9 +1,6 @@
 using System;
 using System.Diagnostics;
 using UnityEngine;
-using UnityScript.Lang;
-
-#pragma warning disable 109
 
 [Serializable]
 public class Shell : MonoBehaviour
@@ -32,9 +29,5 @@ public class Shell : MonoBehaviour
 		process.WaitForExit();
 		process.Dispose();
 		return result;
-	}
-
-	public virtual void Main()
-	{
 	}
 }

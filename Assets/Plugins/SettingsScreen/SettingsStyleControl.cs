@@ -1,8 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
-
-#pragma warning disable 109
 
 [Serializable]
 public class SettingsStyleControl : MonoBehaviour
@@ -15,18 +12,17 @@ public class SettingsStyleControl : MonoBehaviour
 
 	public virtual void Start()
 	{
-		objectType type = this.ObjectType;
-		if (type == objectType.Table)
+		if (this.ObjectType == objectType.Table)
 		{
 			this.objectStyle = GameConfig.tableType;
 			this.thisObject = GameObject.FindGameObjectWithTag("SettingsTable");
 		}
-		else if (type == objectType.Dice)
+		else if (this.ObjectType == objectType.Dice)
 		{
 			this.objectStyle = GameConfig.diceType;
 			this.thisObject = GameObject.FindGameObjectWithTag("SettingsDice");
 		}
-		else if (type == objectType.Cup)
+		else if (this.ObjectType == objectType.Cup)
 		{
 			this.objectStyle = GameConfig.cupType;
 			this.thisObject = GameObject.FindGameObjectWithTag("SettingsCup");
@@ -36,8 +32,7 @@ public class SettingsStyleControl : MonoBehaviour
 
 	public virtual void Update()
 	{
-		objectType type = this.ObjectType;
-		if (type == objectType.Table)
+		if (this.ObjectType == objectType.Table)
 		{
 			if (this.objectStyle != GameConfig.tableType)
 			{
@@ -45,7 +40,7 @@ public class SettingsStyleControl : MonoBehaviour
 				this.changeStyle();
 			}
 		}
-		else if (type == objectType.Dice)
+		else if (this.ObjectType == objectType.Dice)
 		{
 			if (this.objectStyle != GameConfig.diceType)
 			{
@@ -53,7 +48,7 @@ public class SettingsStyleControl : MonoBehaviour
 				this.changeStyle();
 			}
 		}
-		else if (type == objectType.Cup && this.objectStyle != GameConfig.cupType)
+		else if (this.ObjectType == objectType.Cup && this.objectStyle != GameConfig.cupType)
 		{
 			this.objectStyle = GameConfig.cupType;
 			this.changeStyle();
@@ -63,10 +58,6 @@ public class SettingsStyleControl : MonoBehaviour
 	public virtual void changeStyle()
 	{
 		this.thisObject.GetComponent<Renderer>().material = this.objectMaterials[this.objectStyle];
-	}
-
-	public virtual void Main()
-	{
 	}
 }
 

@@ -1,8 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
-
-#pragma warning disable 109
 
 [Serializable]
 public class StyleChange : MonoBehaviour
@@ -26,18 +23,13 @@ public class StyleChange : MonoBehaviour
 		StyleChange.tableStyle = GUISettingss.tableType;
 		StyleChange.cupStyle = GUISettingss.cupType;
 		this.Dice = GameObject.FindGameObjectsWithTag("Dice");
-		GameObject[] diceObjects = this.Dice;
-		for (int i = 0; i < diceObjects.Length; i++)
+		foreach (GameObject die in this.Dice)
 		{
-			diceObjects[i].GetComponent<Renderer>().material = this.aDiceMaterials[StyleChange.diceStyle];
+			die.GetComponent<Renderer>().material = this.aDiceMaterials[StyleChange.diceStyle];
 		}
 		this.Cup = GameObject.FindGameObjectWithTag("DiceCup");
 		this.Cup.GetComponent<Renderer>().material = this.aCupMaterials[StyleChange.cupStyle];
 		this.Table = GameObject.FindGameObjectWithTag("Table");
 		this.Table.GetComponent<Renderer>().material = this.aTableMaterials[StyleChange.tableStyle];
-	}
-
-	public virtual void Main()
-	{
 	}
 }

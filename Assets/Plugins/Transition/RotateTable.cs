@@ -1,8 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
-
-#pragma warning disable 109
 
 [Serializable]
 public class RotateTable : MonoBehaviour
@@ -11,10 +8,6 @@ public class RotateTable : MonoBehaviour
 
 	public virtual void Update()
 	{
-		((Component)this).transform.Rotate(0f, Time.deltaTime * (float)this.rotSpeed, 0f);
-	}
-
-	public virtual void Main()
-	{
+		this.transform.Rotate(0f, Time.deltaTime * this.rotSpeed, 0f);
 	}
 }
