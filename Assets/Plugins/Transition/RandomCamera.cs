@@ -1,11 +1,7 @@
-using Boo.Lang.Runtime;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityScript.Lang;
-
-#pragma warning disable 109
 
 [Serializable]
 public class RandomCamera : MonoBehaviour
@@ -59,15 +55,15 @@ public class RandomCamera : MonoBehaviour
 
 	public virtual void Update()
 	{
-		if (!(Time.time >= this.time2))
+		if (Time.time < this.time2)
 		{
-			((Component)this).transform.position = iTween.PointOnPath(this.path, this.fraction);
-			((Component)this).transform.LookAt(this._target);
+			this.transform.position = iTween.PointOnPath(this.path, this.fraction);
+			this.transform.LookAt(this._target);
 			this.fraction += Time.deltaTime * this._speed;
-			if (!(this.fraction <= this.boundary))
+			if (this.fraction > this.boundary)
 			{
 				this.path[0] = this.path[1];
-				this.path[1] = ((Component)this).transform.position;
+				this.path[1] = this.transform.position;
 				this.path[2] = this.path[3];
 				this.path[3] = this.RandomPoint();
 				this.fraction = 0.33333334f;
@@ -77,37 +73,25 @@ public class RandomCamera : MonoBehaviour
 		}
 		else if (!this.godown)
 		{
-			IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(this.cubes);
-			while (enumerator.MoveNext())
+			foreach (Transform child in this.cubes)
 			{
-				object current = enumerator.Current;
-				Transform transform = (Transform)((!(current is Transform)) ? RuntimeServices.Coerce(current, typeof(Transform)) : current);
-				((Component)transform).GetComponent<Rigidbody>().isKinematic = false;
-				UnityRuntimeServices.Update(enumerator, transform);
-				((Component)transform).GetComponent<Rigidbody>().WakeUp();
-				UnityRuntimeServices.Update(enumerator, transform);
-				((Component)transform).GetComponent<Rigidbody>().angularVelocity = UnityEngine.Random.onUnitSphere * 1f;
-				UnityRuntimeServices.Update(enumerator, transform);
+				child.GetComponent<Rigidbody>().isKinematic = false;
+				child.GetComponent<Rigidbody>().WakeUp();
+				child.GetComponent<Rigidbody>().angularVelocity = UnityEngine.Random.onUnitSphere * 1f;
 			}
-			IEnumerator enumerator2 = UnityRuntimeServices.GetEnumerator(this.games);
-			while (enumerator2.MoveNext())
+			foreach (Transform child in this.games)
 			{
-				object current2 = enumerator2.Current;
-				Transform transform2 = (Transform)((!(current2 is Transform)) ? RuntimeServices.Coerce(current2, typeof(Transform)) : current2);
-				((Component)transform2).GetComponent<Rigidbody>().isKinematic = false;
-				UnityRuntimeServices.Update(enumerator2, transform2);
-				((Component)transform2).GetComponent<Rigidbody>().WakeUp();
-				UnityRuntimeServices.Update(enumerator2, transform2);
-				((Component)transform2).GetComponent<Rigidbody>().angularVelocity = UnityEngine.Random.onUnitSphere * 1f;
-				UnityRuntimeServices.Update(enumerator2, transform2);
+				child.GetComponent<Rigidbody>().isKinematic = false;
+				child.GetComponent<Rigidbody>().WakeUp();
+				child.GetComponent<Rigidbody>().angularVelocity = UnityEngine.Random.onUnitSphere * 1f;
 			}
 			this.godown = true;
 		}
 		if (this.godown)
 		{
 			this._target.position = Vector3.Lerp(this._target.position, this.gameLogo.position, Time.deltaTime * 2f);
-			((Component)this).transform.position = Vector3.Lerp(((Component)this).transform.position, new Vector3(0f, 0.48f, -1.5f), Time.deltaTime * 2f);
-			((Component)this).transform.LookAt(this._target);
+			this.transform.position = Vector3.Lerp(this.transform.position, new Vector3(0f, 0.48f, -1.5f), Time.deltaTime * 2f);
+			this.transform.LookAt(this._target);
 		}
 	}
 
@@ -131,7 +115,7 @@ public class RandomCamera : MonoBehaviour
 
 	public virtual Vector3 RandomPoint()
 	{
-		if (!(Time.time >= this.time1))
+		if (Time.time < this.time1)
 		{
 			float x = UnityEngine.Random.Range(-0.5f, 0.5f);
 			float y = UnityEngine.Random.Range(1.18f, 1.78f);
@@ -139,9 +123,5 @@ public class RandomCamera : MonoBehaviour
 			return new Vector3(x, y, z);
 		}
 		return new Vector3(0f, 0f, -1f);
-	}
-
-	public virtual void Main()
-	{
 	}
 }
