@@ -1,12 +1,9 @@
-using Boo.Lang.Runtime;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using UnityScript.Lang;
-
-#pragma warning disable 109
 
 [System.Serializable]
 public class bi : MonoBehaviour
@@ -25,7 +22,7 @@ public class bi : MonoBehaviour
 	private string ext;
 	private string audioURL;
 	private string songsURL;
-	private string gameNname;
+	private string gameName;
 	[NonSerialized]
 	public static bool paused;
 
@@ -34,12 +31,12 @@ public class bi : MonoBehaviour
 		this.status = string.Empty;
 		this.playedSongs = new UnityScript.Lang.Array();
 		this.songs = string.Empty;
-		this.gameNname = "Yatzy";
+		this.gameName = "Yatzy";
 	}
 
 	public virtual void Awake()
 	{
-		UnityEngine.Object.DontDestroyOnLoad(((Component)((Component)this).transform).gameObject);
+		UnityEngine.Object.DontDestroyOnLoad(this.gameObject);
 		if (Application.platform == RuntimePlatform.IPhonePlayer || Application.platform == RuntimePlatform.Android)
 		{
 			ext = ".mp3";
@@ -58,7 +55,7 @@ public class bi : MonoBehaviour
 	{
 		if (Application.platform == RuntimePlatform.OSXEditor)
 		{
-			songspath = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), "/Library/Application Support/quabeTix Games/"), this.gameNname), "/Songs");
+			songspath = Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments) + "/Library/Application Support/quabeTix Games/" + this.gameName + "/Songs";
 			if (!Directory.Exists(this.songspath))
 			{
 				Directory.CreateDirectory(this.songspath);
@@ -68,7 +65,7 @@ public class bi : MonoBehaviour
 		this.separator = "/";
 		if (Application.platform == RuntimePlatform.OSXPlayer)
 		{
-			this.songspath = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), "/Library/Application Support/quabeTix Games/"), this.gameNname), "/Songs");
+			this.songspath = Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments) + "/Library/Application Support/quabeTix Games/" + this.gameName + "/Songs";
 			if (!Directory.Exists(this.songspath))
 			{
 				Directory.CreateDirectory(this.songspath);
@@ -76,7 +73,7 @@ public class bi : MonoBehaviour
 		}
 		if (Application.platform == RuntimePlatform.IPhonePlayer)
 		{
-			this.songspath = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), "Library/Caches"), "/"), this.gameNname), "/Songs");
+			this.songspath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), "Library/Caches") + "/" + this.gameName + "/Songs";
 			if (!Directory.Exists(this.songspath))
 			{
 				Directory.CreateDirectory(this.songspath);
@@ -84,7 +81,7 @@ public class bi : MonoBehaviour
 		}
 		if (Application.platform == RuntimePlatform.Android)
 		{
-			this.songspath = RuntimeServices.op_Addition(Application.persistentDataPath, "/Songs");
+			this.songspath = Application.persistentDataPath + "/Songs";
 			if (!Directory.Exists(this.songspath))
 			{
 				Directory.CreateDirectory(this.songspath);
@@ -94,14 +91,14 @@ public class bi : MonoBehaviour
 		{
 			string dataPath = Application.dataPath;
 			dataPath = dataPath.Replace("/", "\\");
-			this.songspath = RuntimeServices.op_Addition(dataPath, "\\Songs");
+			this.songspath = dataPath + "\\Songs";
 			this.separator = "\\";
 			Directory.CreateDirectory(this.songspath);
 			File.SetAttributes(this.songspath, File.GetAttributes(this.songspath) | FileAttributes.Hidden);
 		}
 		if (Application.platform == RuntimePlatform.LinuxPlayer)
 		{
-			this.songspath = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), "/Library/Application Support/quabeTix Games/"), this.gameNname), "/Songs");
+			this.songspath = Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments) + "/Library/Application Support/quabeTix Games/" + this.gameName + "/Songs";
 			if (!Directory.Exists(this.songspath))
 			{
 				Directory.CreateDirectory(this.songspath);
@@ -122,7 +119,7 @@ public class bi : MonoBehaviour
 		{
 			yield return null;
 		}
-		if (this.status == "failed" || !(Time.time - starttime < 10f * Time.timeScale))
+		if (this.status == "failed" || Time.time - starttime >= 10f * Time.timeScale)
 		{
 			this.offline = true;
 		}
@@ -131,16 +128,16 @@ public class bi : MonoBehaviour
 		{
 			yield return null;
 		}
-		if (!(this.status == "failed"))
+		if (this.status != "failed")
 		{
 			while (true)
 			{
-				if (this.song != string.Empty && ((Component)this).GetComponent<AudioSource>().clip.isReadyToPlay && this.status == "downloading")
+				if (this.song != string.Empty && this.GetComponent<AudioSource>().clip.isReadyToPlay && this.status == "downloading")
 				{
 					yield return new WaitForSeconds(3f * Time.timeScale);
 					if (GUISettingss.volumeBG > 0f)
 					{
-						((Component)this).GetComponent<AudioSource>().Play();
+						this.GetComponent<AudioSource>().Play();
 						this.status = "playing";
 						yield return new WaitForSeconds(this.tduration * Time.timeScale);
 						this.StartCoroutine_Auto(this.GetNewSong());
@@ -156,7 +153,7 @@ public class bi : MonoBehaviour
 	{
 		if (Application.loadedLevelName == "Settings")
 		{
-			((Component)this).GetComponent<AudioSource>().volume = GUISettingss.volumeBG * 0.5f;
+			this.GetComponent<AudioSource>().volume = GUISettingss.volumeBG * 0.5f;
 		}
 	}
 
@@ -183,8 +180,8 @@ public class bi : MonoBehaviour
 			else
 			{
 				this.songs = getsongs.text;
-				File.WriteAllBytes(RuntimeServices.op_Addition(RuntimeServices.op_Addition(this.songspath, this.separator), "songs.txt"), getsongs.bytes);
-				if (!(this.songs != string.Empty))
+				File.WriteAllBytes(this.songspath + this.separator + "songs.txt", getsongs.bytes);
+				if (this.songs == string.Empty)
 				{
 					this.status = "failed";
 				}
@@ -270,17 +267,17 @@ public class bi : MonoBehaviour
 		}
 		if (this.ext == ".mp3")
 		{
-			((Component)this).GetComponent<AudioSource>().clip = this.www.GetAudioClip(false, true, AudioType.MPEG);
+			this.GetComponent<AudioSource>().clip = this.www.GetAudioClip(false, true, AudioType.MPEG);
 		}
 		else if (this.ext == ".ogg")
 		{
-			((Component)this).GetComponent<AudioSource>().clip = this.www.GetAudioClip(false, true, AudioType.OGGVORBIS);
+			this.GetComponent<AudioSource>().clip = this.www.GetAudioClip(false, true, AudioType.OGGVORBIS);
 		}
 		else
 		{
 			yield break;
 		}
-		((Component)this).GetComponent<AudioSource>().volume = GUISettingss.volumeBG * 0.5f;
+		this.GetComponent<AudioSource>().volume = GUISettingss.volumeBG * 0.5f;
 		this.status = "downloading";
 	}
 
@@ -289,12 +286,12 @@ public class bi : MonoBehaviour
 		return this.songspath + this.separator + Path.GetFileName(this.songfilename);
 	}
 
-	public virtual bool played(object songnumber)
+	public virtual bool played(object line)
 	{
 		bool found = false;
 		for (int i = 0; i < this.playedSongs.length; i++)
 		{
-			if (RuntimeServices.EqualityOperator(this.playedSongs[i], songnumber))
+			if (object.Equals(this.playedSongs[i], line))
 			{
 				found = true;
 			}
@@ -321,9 +318,5 @@ public class bi : MonoBehaviour
 		{
 			Debug.Log("Error: " + this.www.error);
 		}
-	}
-
-	public virtual void Main()
-	{
 	}
 }

@@ -1,7 +1,5 @@
-// Stand-in of Unity's script runtimes (UnityScript.Lang and Boo.Lang.Runtime), which no registry
-// serves: only the members the game's converted scripts call.
-using System;
-using System.Collections;
+// Stand-in of Unity's script runtime UnityScript.Lang, which no registry serves: only the members
+// the game's converted scripts call.
 using System.Collections.Generic;
 using System.Globalization;
 
@@ -27,23 +25,5 @@ namespace UnityScript.Lang
 			while (end < s.Length && char.IsDigit(s[end])) end++;
 			return int.TryParse(s.Substring(0, end), NumberStyles.Integer, CultureInfo.InvariantCulture, out int v) ? v : 0;
 		}
-	}
-
-	public static class UnityRuntimeServices
-	{
-		public static IEnumerator GetEnumerator(object o) => ((IEnumerable)o).GetEnumerator();
-		// Writes a changed value-type element back into its collection; the elements here are references.
-		public static void Update(IEnumerator e, object value) { }
-	}
-}
-
-namespace Boo.Lang.Runtime
-{
-	public static class RuntimeServices
-	{
-		public static string op_Addition(string a, string b) => a + b;
-		public static bool EqualityOperator(object a, object b) => Equals(a, b);
-		public static object Coerce(object value, Type type) =>
-			value == null || type.IsInstanceOfType(value) ? value : Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
 	}
 }
