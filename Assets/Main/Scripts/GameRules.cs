@@ -27,7 +27,7 @@ public class GameRules : MonoBehaviour {
     //GUI Vars
     private int[] playersTotals;
     private int yOffset = 140;
-    private int playerChoie;
+    private int playerChoice;
 
     private int winnerIndex;
     private int winnerScore;
@@ -39,7 +39,7 @@ public class GameRules : MonoBehaviour {
     private int penaltyOffset;
     private int chipOffset;
     private int chipSize;
-    private int tempi;
+    private int pendingChoice;
     private int cellsYOffset;
     private int playersHeaderYOffset;
     private int lateralHUDMove;
@@ -90,7 +90,7 @@ public class GameRules : MonoBehaviour {
     private string[] scoreCardNames;
     private string[] scoreCardShortNames;
 
-    private string penalyPointsString;
+    private string penaltyPointsString;
 
     //Textures
     public Texture2D[] diceFaces = new Texture2D[6];
@@ -199,7 +199,7 @@ public class GameRules : MonoBehaviour {
             totalLabelHeight = 180;
             totalHighlightHeight = 190;
             penaltyOffset = 38;
-            penalyPointsString = "Pts.  ";
+            penaltyPointsString = "Pts.  ";
             chipOffset = 40;
             chipStyle.fontSize = 14;
             chipSize = 12;
@@ -225,7 +225,7 @@ public class GameRules : MonoBehaviour {
             totalLabelHeight = 95;
             totalHighlightHeight = 95;
             penaltyOffset = 24;
-            penalyPointsString = string.Empty;
+            penaltyPointsString = string.Empty;
             chipOffset = 27;
             chipStyle.fontSize = 12;
             chipSize = 8;
@@ -504,7 +504,7 @@ public class GameRules : MonoBehaviour {
             if (GameConfig.rollPenalty > 0 && numRolls > 1) {
                 GUI.Label (new Rect (player * cellWidth + yOffset + windowsOffset, 10 * windowsBase.height * cellHeight +
                     windowsBase.y + penaltyOffset + maxHeight * 0.03f + windowSplit, cellWidth, windowsBase.height * cellHeight),
-                "-" + GameConfig.rollPenalty + penalyPointsString, penaltyStyle);
+                "-" + GameConfig.rollPenalty + penaltyPointsString, penaltyStyle);
             }
 
             //Score Choices
@@ -549,7 +549,7 @@ public class GameRules : MonoBehaviour {
                         if (!paintConfirmation && !isAI) {
 					
                             if (GameConfig.confirmationWindow && !confirmedScore) {
-                                tempi = j;
+                                pendingChoice = j;
                                 paintConfirmation = true;
                             }
 
@@ -852,7 +852,7 @@ public class GameRules : MonoBehaviour {
         if (ChoiceTime > Time.time) {
             finalChoice = true;
             GUI.color = new Color (GUI.color.r, GUI.color.g, GUI.color.b, _alpha);
-            GUI.Label (new Rect (playerChoie * cellWidth + yOffset + windowsOffset, choiceHeight, cellWidth, windowsBase.height * cellHeight), string.Empty, setScoreStyle);
+            GUI.Label (new Rect (playerChoice * cellWidth + yOffset + windowsOffset, choiceHeight, cellWidth, windowsBase.height * cellHeight), string.Empty, setScoreStyle);
         } else {
             finalChoice = false;
         }
@@ -861,11 +861,11 @@ public class GameRules : MonoBehaviour {
             _alpha = 1f;
             buttonSpaceConf = 0;
 
-            if (tempi >= 9) {
+            if (pendingChoice >= 9) {
                 buttonSpaceConf = maxHeight * 0.012f;
             }
 
-            choiceHeight = tempi * windowsBase.height * cellHeight + windowsBase.y + cellsYOffset + buttonSpaceConf * 2 + windowSplit;
+            choiceHeight = pendingChoice * windowsBase.height * cellHeight + windowsBase.y + cellsYOffset + buttonSpaceConf * 2 + windowSplit;
             GUI.Label (new Rect (player * cellWidth + yOffset + windowsOffset, choiceHeight, cellWidth, windowsBase.height * cellHeight), string.Empty, setScoreStyle);
 
             GUI.Label (new Rect (maxWidth * 0.5f - confScaleWidth * 0.5f * cellWidth, maxHeight * 0.5f - windowsBase.height * cellHeight *
@@ -875,7 +875,7 @@ public class GameRules : MonoBehaviour {
                 1.75f * cellWidth, windowsBase.height * cellHeight), GameConfig.confirm, scoreLabel)) {
                 paintConfirmation = false;
                 confirmedScore = true;
-                ResetTurn (tempi);
+                ResetTurn (pendingChoice);
             }
 
             if (GUI.Button (new Rect (maxWidth * 0.5f + 0.25f * cellWidth, maxHeight * 0.5f - 0.5f * windowsBase.height * cellHeight,
@@ -890,7 +890,7 @@ public class GameRules : MonoBehaviour {
 
     private void ResetTurn (int i) {
         GetComponent<AudioSource> ().PlayOneShot (setScore, GameConfig.volumeFX);
-        playerChoie = player;
+        playerChoice = player;
         CheckChoice (i);
 
         if (i == 16 && yatzyUsed[player] == 0) {
@@ -1090,8 +1090,7 @@ public class GameRules : MonoBehaviour {
     //______________________________________________________________________________________START
 
     private void AIDiceLocker(int AIListPos) {
-        GameObject[] go_Dices = new GameObject[5];
-        go_Dices = GameObject.FindGameObjectsWithTag("Dice");
+        GameObject[] go_Dices = GameObject.FindGameObjectsWithTag("Dice");
 
         DC.ResetDices ();
         DBList.Clear ();
@@ -1954,7 +1953,7 @@ public class GameRules : MonoBehaviour {
                                 turnsOut[player]++;
                             }
 
-                            playerChoie = player;
+                            playerChoice = player;
                             numRolls = 0;
                             setScoreButton = false;
                             GetComponent<AudioSource> ().PlayOneShot (setScore, GameConfig.volumeFX);
@@ -2025,7 +2024,7 @@ public class GameRules : MonoBehaviour {
                     }
 
                     if (setScoreButton) {
-                        playerChoie = player;
+                        playerChoice = player;
                         numRolls = 0;
                         turnsOut[player]++;
                         GetComponent<AudioSource> ().PlayOneShot (setScore, GameConfig.volumeFX);
@@ -2082,17 +2081,17 @@ public class GameRules : MonoBehaviour {
     private int BestChoice(List<int> AIList) {
 
         int best = 0;
-        int auxYatzy = 0;
+        int auxChance = 0;
 
         if (AIList.Count > 1) {
-            for (int i = 0; i < AIList.Count; i++) {				//check for HANCE before decent choice (sum of pair ver.)
+            for (int i = 0; i < AIList.Count; i++) {				//check for CHANCE before decent choice (sum of pair ver.)
                 if (AIList[i] == 17) {
-                    auxYatzy = 1;
+                    auxChance = 1;
                 }
             }
         }
 
-        for (int i = 0; i < (AIList.Count - auxYatzy); i++) {		
+        for (int i = 0; i < (AIList.Count - auxChance); i++) {		
 
             if (auxPattern[AIList[i]] >= auxPattern[AIList[best]]) {
                 best = i;
@@ -2261,8 +2260,7 @@ public class GameRules : MonoBehaviour {
 
     public void CheckSafePlaceForDice (int diceNum, Vector3 startPos) {
 
-        GameObject[] go_Dices = new GameObject[5];
-        go_Dices = GameObject.FindGameObjectsWithTag ("Dice");
+        GameObject[] go_Dices = GameObject.FindGameObjectsWithTag ("Dice");
 
         bool AuxBool = false;
 
