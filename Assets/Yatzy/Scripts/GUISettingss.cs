@@ -223,11 +223,10 @@ public class GUISettingss : MonoBehaviour
 			maxheight = widthLimit * Screen.height / Screen.width;
 		}
 		
-		Event e;
-		e = Event.current;
+		Event e = Event.current;
 		if (e.type == EventType.ScrollWheel)
 		{
-			if (!(e.delta.x >= -4) && scrollreleased)
+			if (e.delta.x < -4 && scrollreleased)
 			{
 				settingsGroup--;
 				if (settingsGroup < 0)
@@ -236,7 +235,7 @@ public class GUISettingss : MonoBehaviour
 				}
 				scrollreleased = false;
 			}
-			if (!(e.delta.x <= 4) && scrollreleased)
+			if (e.delta.x > 4 && scrollreleased)
 			{
 				settingsGroup++;
 				if (settingsGroup > 2)
@@ -245,9 +244,9 @@ public class GUISettingss : MonoBehaviour
 				}
 				scrollreleased = false;
 			}
-			if (!(e.delta.x >= 1))
+			if (e.delta.x < 1)
 			{
-				if (!(e.delta.x <= -1))
+				if (e.delta.x > -1)
 				{
 					scrollreleased = true;
 				}
@@ -283,19 +282,19 @@ public class GUISettingss : MonoBehaviour
 		{
 			GUI.enabled = false;
 			GUI.Label(new Rect(w * 0.5f + 500, maxheight * 0.5f - 70, 200, 30), LanguageManager.GetText("Number of Players") + ": " + numPlayers[0]);
-			GameConfig.numPlayer = numPlayer = Mathf.FloorToInt(GUI.HorizontalSlider(new Rect(w * 0.5f + 500, maxheight * 0.5f - 30, 180, 40), (float)numPlayer, 1, 6));
+			GameConfig.numPlayer = numPlayer = Mathf.FloorToInt(GUI.HorizontalSlider(new Rect(w * 0.5f + 500, maxheight * 0.5f - 30, 180, 40), numPlayer, 1, 6));
 			GUI.Label(new Rect(w * 0.5f + 500, maxheight * 0.5f + 20, 200, 30), LanguageManager.GetText("Computer Opponents") + ": " + strNumComputers[0]);
-			GameConfig.numComputer = numComputer = Mathf.FloorToInt(GUI.HorizontalSlider(new Rect(w * 0.5f + 500, maxheight * 0.5f + 60, 200, 40), (float)numComputer, 0, 5));
+			GameConfig.numComputer = numComputer = Mathf.FloorToInt(GUI.HorizontalSlider(new Rect(w * 0.5f + 500, maxheight * 0.5f + 60, 200, 40), numComputer, 0, 5));
 			GUI.enabled = true;
 		}
 		if (playMode == 1)
 		{
 			GUI.Label(new Rect(w * 0.5f + 500, maxheight * 0.5f - 70, 200, 30), LanguageManager.GetText("Number of Players") + ": " + numPlayers[(GameConfig.numPlayer - 1)]);
-			GameConfig.numPlayer = numPlayer = Mathf.FloorToInt(GUI.HorizontalSlider(new Rect(w * 0.5f + 500, maxheight * 0.5f - 30, 200, 40), (float)numPlayer, 1, 6));
+			GameConfig.numPlayer = numPlayer = Mathf.FloorToInt(GUI.HorizontalSlider(new Rect(w * 0.5f + 500, maxheight * 0.5f - 30, 200, 40), numPlayer, 1, 6));
 			numPlayer = Mathf.Max(GameConfig.numPlayer, 2);
 			numComputer = Mathf.Min((GameConfig.numPlayer - 1), numComputer);
 			GUI.Label(new Rect(w * 0.5f + 500, maxheight * 0.5f + 20, 200, 30), LanguageManager.GetText("Computer Opponents") + ": " + strNumComputers[numComputer]);
-			GameConfig.numComputer = numComputer = Mathf.FloorToInt(GUI.HorizontalSlider(new Rect(w * 0.5f + 500, maxheight * 0.5f + 60, 200, 40), (float)numComputer, 0, 5));
+			GameConfig.numComputer = numComputer = Mathf.FloorToInt(GUI.HorizontalSlider(new Rect(w * 0.5f + 500, maxheight * 0.5f + 60, 200, 40), numComputer, 0, 5));
 		}
 		GUI.skin = skinRest;
 		GameConfig.showHints = showHints = GUI.Toggle(new Rect(w * 0.5f + 850, maxheight * 0.5f - 230, 200, 60), showHints, LanguageManager.GetText("Show Hints"));
@@ -314,7 +313,7 @@ public class GUISettingss : MonoBehaviour
 			GUI.enabled = true;
 		}
 		GUI.Label(new Rect(w * 0.5f + 500, maxheight * 0.5f + 110, 200, 30), LanguageManager.GetText("Rolls per Turn") + ": " + numRollsTurns[(numRollsTurn - 1)]);
-		GameConfig.numRollsTurn = numRollsTurn = Mathf.FloorToInt(GUI.HorizontalSlider(new Rect(w * 0.5f + 500, maxheight * 0.5f + 150, 200, 40), (float)numRollsTurn, 1, 5));
+		GameConfig.numRollsTurn = numRollsTurn = Mathf.FloorToInt(GUI.HorizontalSlider(new Rect(w * 0.5f + 500, maxheight * 0.5f + 150, 200, 40), numRollsTurn, 1, 5));
 		GUI.skin = skinRest;
 		GameConfig.forcedYatzy = forcedYatzy = GUI.Toggle(new Rect(w * 0.5f + 500, maxheight * 0.5f + 220, 200, 60), forcedYatzy, LanguageManager.GetText("Forced Yatzy"));
 		GUI.skin = null;
@@ -374,21 +373,21 @@ public class GUISettingss : MonoBehaviour
 		GUI.skin = skinRest;
 		GameConfig.yatzyJackpot = yatzyJackpot = GUI.Toggle(new Rect(w * 0.5f + 1340, maxheight * 0.5f + 220, 200, 60), yatzyJackpot, LanguageManager.GetText("Yatzy Wins All"));
 		GUI.Label(new Rect(w * 0.5f + 1590, maxheight * 0.5f - 250, 200, 30), LanguageManager.GetText("Bonus Points") + ": " + bonusPoints[bonusPoint]);
-		GameConfig.intBonusPoint = bonusPoint = Mathf.FloorToInt(GUI.HorizontalSlider(new Rect(w * 0.5f + 1590, maxheight * 0.5f - 210, 200, 30), (float)bonusPoint, 0, 2));
+		GameConfig.intBonusPoint = bonusPoint = Mathf.FloorToInt(GUI.HorizontalSlider(new Rect(w * 0.5f + 1590, maxheight * 0.5f - 210, 200, 30), bonusPoint, 0, 2));
 		GameConfig.bonusPoint = int.Parse(bonusPoints[bonusPoint]);
 		if (yatzyJackpot)
 		{
 			GUI.enabled = false;
 		}
 		GUI.Label(new Rect(w * 0.5f + 1590, maxheight * 0.5f - 160, 240, 30), LanguageManager.GetText("Yatzys Allowed") + ": " + LanguageManager.GetText(multipleYatzyAlloweds[multipleYatzyAllowed]));
-		GameConfig.intMultipleYatzyAllowed = multipleYatzyAllowed = Mathf.FloorToInt(GUI.HorizontalSlider(new Rect(w * 0.5f + 1590, maxheight * 0.5f - 120, 200, 40), (float)multipleYatzyAllowed, 0, 4));
+		GameConfig.intMultipleYatzyAllowed = multipleYatzyAllowed = Mathf.FloorToInt(GUI.HorizontalSlider(new Rect(w * 0.5f + 1590, maxheight * 0.5f - 120, 200, 40), multipleYatzyAllowed, 0, 4));
 		GameConfig.multipleYatzyAllowed = realMultipleYatzyAlloweds[multipleYatzyAllowed];
 		if (multipleYatzyAllowed < 1)
 		{
 			GUI.enabled = false;
 		}
 		GUI.Label(new Rect(w * 0.5f + 1590, maxheight * 0.5f - 70, 200, 30), LanguageManager.GetText("Extra Yatzy Points") + ": " + multipleYatzyPoints[multipleYatzyPoint]);
-		GameConfig.intMultipleYatzyPoint = multipleYatzyPoint = Mathf.FloorToInt(GUI.HorizontalSlider(new Rect(w * 0.5f + 1590, maxheight * 0.5f - 30, 200, 40), (float)multipleYatzyPoint, 0, 2));
+		GameConfig.intMultipleYatzyPoint = multipleYatzyPoint = Mathf.FloorToInt(GUI.HorizontalSlider(new Rect(w * 0.5f + 1590, maxheight * 0.5f - 30, 200, 40), multipleYatzyPoint, 0, 2));
 		GameConfig.multipleYatzyPoint = int.Parse(multipleYatzyPoints[multipleYatzyPoint]);
 		GameConfig.jokerRule = jokerRule = GUI.Toggle(new Rect(w * 0.5f + 1590, maxheight * 0.5f + 40, 200, 60), jokerRule, LanguageManager.GetText("Joker Rule"));
 		if (multipleYatzyAllowed < 1)
@@ -401,32 +400,31 @@ public class GUISettingss : MonoBehaviour
 		}
 		GameConfig.setChance = setChance = GUI.Toggle(new Rect(w * 0.5f + 1590, maxheight * 0.5f + 130, 200, 60), setChance, LanguageManager.GetText("Chance Box"));
 		GUI.Label(new Rect(w * 0.5f + 1590, maxheight * 0.5f + 200, 300, 30), LanguageManager.GetText("One & Two Pairs") + ": " + LanguageManager.GetText(oneTwoPairs[oneTwoPair]));
-		GameConfig.oneTwoPair = oneTwoPair = Mathf.FloorToInt(GUI.HorizontalSlider(new Rect(w * 0.5f + 1590, maxheight * 0.5f + 240, 200, 40), (float)oneTwoPair, 0, 2));
+		GameConfig.oneTwoPair = oneTwoPair = Mathf.FloorToInt(GUI.HorizontalSlider(new Rect(w * 0.5f + 1590, maxheight * 0.5f + 240, 200, 40), oneTwoPair, 0, 2));
 		GUI.Label(new Rect(w * 0.5f + 1910, maxheight * 0.5f - 250, 300, 30), LanguageManager.GetText("Three of a Kind") + ": " + LanguageManager.GetText(threeKinds[threeKind]));
-		GameConfig.threeKind = threeKind = Mathf.FloorToInt(GUI.HorizontalSlider(new Rect(w * 0.5f + 1910, maxheight * 0.5f - 210, 200, 40), (float)threeKind, 0, 2));
+		GameConfig.threeKind = threeKind = Mathf.FloorToInt(GUI.HorizontalSlider(new Rect(w * 0.5f + 1910, maxheight * 0.5f - 210, 200, 40), threeKind, 0, 2));
 		GUI.Label(new Rect(w * 0.5f + 1910, maxheight * 0.5f - 160, 300, 30), LanguageManager.GetText("Four of a Kind") + ": " + LanguageManager.GetText(fourKinds[fourKind]));
-		GameConfig.fourKind = fourKind = Mathf.FloorToInt(GUI.HorizontalSlider(new Rect(w * 0.5f + 1910, maxheight * 0.5f - 120, 200, 40), (float)fourKind, 0, 3));
+		GameConfig.fourKind = fourKind = Mathf.FloorToInt(GUI.HorizontalSlider(new Rect(w * 0.5f + 1910, maxheight * 0.5f - 120, 200, 40), fourKind, 0, 3));
 		GUI.Label(new Rect(w * 0.5f + 1910, maxheight * 0.5f - 70, 300, 30), LanguageManager.GetText("Full House") + ": " + LanguageManager.GetText(fullHouses[fullHouse]));
-		GameConfig.fullHouse = fullHouse = Mathf.FloorToInt(GUI.HorizontalSlider(new Rect(w * 0.5f + 1910, maxheight * 0.5f - 30, 200, 40), (float)fullHouse, 0, 4));
+		GameConfig.fullHouse = fullHouse = Mathf.FloorToInt(GUI.HorizontalSlider(new Rect(w * 0.5f + 1910, maxheight * 0.5f - 30, 200, 40), fullHouse, 0, 4));
 		GUI.Label(new Rect(w * 0.5f + 1910, maxheight * 0.5f + 20, 300, 30), LanguageManager.GetText("Small Straight") + ": " + LanguageManager.GetText(smallStraights[smallStraight]));
-		GameConfig.smallStraight = smallStraight = Mathf.FloorToInt(GUI.HorizontalSlider(new Rect(w * 0.5f + 1910, maxheight * 0.5f + 60, 200, 40), (float)smallStraight, 0, 7));
+		GameConfig.smallStraight = smallStraight = Mathf.FloorToInt(GUI.HorizontalSlider(new Rect(w * 0.5f + 1910, maxheight * 0.5f + 60, 200, 40), smallStraight, 0, 7));
 		GUI.Label(new Rect(w * 0.5f + 1910, maxheight * 0.5f + 110, 300, 30), LanguageManager.GetText("Large Straight") + ": " + LanguageManager.GetText(largeStraights[largeStraight]));
-		GameConfig.largeStraight = largeStraight = Mathf.FloorToInt(GUI.HorizontalSlider(new Rect(w * 0.5f + 1910, maxheight * 0.5f + 150, 200, 40), (float)largeStraight, 0, 6));
+		GameConfig.largeStraight = largeStraight = Mathf.FloorToInt(GUI.HorizontalSlider(new Rect(w * 0.5f + 1910, maxheight * 0.5f + 150, 200, 40), largeStraight, 0, 6));
 		if (numRollsTurn < 2)
 		{
 			GUI.enabled = false;
 		}
 		GUI.Label(new Rect(w * 0.5f + 1910, maxheight * 0.5f + 200, 200, 30), LanguageManager.GetText("Roll Penalty Points") + ": " + rollPenaltys[rollPenalty]);
-		GameConfig.intRollPenalty = rollPenalty = Mathf.FloorToInt(GUI.HorizontalSlider(new Rect(w * 0.5f + 1910, maxheight * 0.5f + 240, 200, 40), (float)rollPenalty, 0, 2));
+		GameConfig.intRollPenalty = rollPenalty = Mathf.FloorToInt(GUI.HorizontalSlider(new Rect(w * 0.5f + 1910, maxheight * 0.5f + 240, 200, 40), rollPenalty, 0, 2));
 		GameConfig.rollPenalty = int.Parse(rollPenaltys[rollPenalty]);
 		if (numRollsTurn < 2)
 		{
 			GUI.enabled = true;
 		}
 		GUI.EndGroup();
-		float screenRatio;
-		screenRatio = 1.0f * Screen.width / Screen.height;
-		if (!(screenRatio >= 1.6f))
+		float screenRatio = 1.0f * Screen.width / Screen.height;
+		if (screenRatio < 1.6f)
 		{
 			if (settingsGroup == 0)
 			{
@@ -504,7 +502,7 @@ public class GUISettingss : MonoBehaviour
 		}
 		detectControlChange();
 		GUI.skin = skinRest;
-		if (PlayIntroSound.publmayorversion != PlayIntroSound.mayorversion && !GUIAbout.unibill && !PlayIntroSound.mobile && !(screenRatio >= 1.6f) && GUI.Button(new Rect(maxwidth / 2 - 130, maxheight - 140, 260, 60), LanguageManager.GetText("Download New Version")))
+		if (PlayIntroSound.publmayorversion != PlayIntroSound.mayorversion && !GUIAbout.unibill && !PlayIntroSound.mobile && screenRatio < 1.6f && GUI.Button(new Rect(maxwidth / 2 - 130, maxheight - 140, 260, 60), LanguageManager.GetText("Download New Version")))
 		{
 			if (Application.platform == RuntimePlatform.OSXPlayer)
 			{
@@ -553,8 +551,7 @@ public class GUISettingss : MonoBehaviour
 
 	public virtual System.Collections.IEnumerator AnimateGroup()
 	{
-		float tTime;
-		tTime = Time.time;
+		float tTime = Time.time;
 		while (Time.time < tTime + 1.5f)
 		{
 			groupOffset = (int)Mathf.SmoothStep(groupOffset, (settingsGroup - 1) * -850, 0.25f * (Time.time - tTime));
@@ -593,24 +590,23 @@ public class GUISettingss : MonoBehaviour
 
 	public virtual void detectGameType()
 	{
-		bool tr = true;
-		if (bonusPoint == 1 && oneTwoPair == 1 && threeKind == 1 && fourKind == 2 && fullHouse == 1 && smallStraight == 3 && largeStraight == 4 && setChance == tr && rollPenalty == 0 && multipleYatzyAllowed == 0 && multipleYatzyPoint == 0 && jokerRule == false && yatzyJackpot == false)
+		if (bonusPoint == 1 && oneTwoPair == 1 && threeKind == 1 && fourKind == 2 && fullHouse == 1 && smallStraight == 3 && largeStraight == 4 && setChance == true && rollPenalty == 0 && multipleYatzyAllowed == 0 && multipleYatzyPoint == 0 && jokerRule == false && yatzyJackpot == false)
 		{
 			selGameType = 0;
 		}
-		else if (bonusPoint == 1 && oneTwoPair == 0 && threeKind == 2 && fourKind == 3 && fullHouse == 1 && smallStraight == 3 && largeStraight == 4 && setChance == tr && rollPenalty == 0 && multipleYatzyAllowed == 4 && multipleYatzyPoint == 2 && jokerRule == tr && yatzyJackpot == false)
+		else if (bonusPoint == 1 && oneTwoPair == 0 && threeKind == 2 && fourKind == 3 && fullHouse == 1 && smallStraight == 3 && largeStraight == 4 && setChance == true && rollPenalty == 0 && multipleYatzyAllowed == 4 && multipleYatzyPoint == 2 && jokerRule == true && yatzyJackpot == false)
 		{
 			selGameType = 1;
 		}
-		else if (bonusPoint == 0 && oneTwoPair == 0 && threeKind == 0 && fourKind == 1 && fullHouse == 2 && smallStraight == 0 && largeStraight == 2 && setChance == false && rollPenalty == 1 && multipleYatzyAllowed == 0 && multipleYatzyPoint == 0 && jokerRule == false && yatzyJackpot == tr)
+		else if (bonusPoint == 0 && oneTwoPair == 0 && threeKind == 0 && fourKind == 1 && fullHouse == 2 && smallStraight == 0 && largeStraight == 2 && setChance == false && rollPenalty == 1 && multipleYatzyAllowed == 0 && multipleYatzyPoint == 0 && jokerRule == false && yatzyJackpot == true)
 		{
 			selGameType = 2;
 		}
-		else if (bonusPoint == 1 && oneTwoPair == 0 && threeKind == 2 && fourKind == 3 && fullHouse == 1 && smallStraight == 3 && largeStraight == 4 && setChance == tr && rollPenalty == 0 && multipleYatzyAllowed == 0 && multipleYatzyPoint == 0 && jokerRule == false && yatzyJackpot == false)
+		else if (bonusPoint == 1 && oneTwoPair == 0 && threeKind == 2 && fourKind == 3 && fullHouse == 1 && smallStraight == 3 && largeStraight == 4 && setChance == true && rollPenalty == 0 && multipleYatzyAllowed == 0 && multipleYatzyPoint == 0 && jokerRule == false && yatzyJackpot == false)
 		{
 			selGameType = 3;
 		}
-		else if (bonusPoint == 1 && oneTwoPair == 0 && threeKind == 1 && fourKind == 2 && fullHouse == 3 && smallStraight == 2 && largeStraight == 3 && setChance == tr && rollPenalty == 0 && multipleYatzyAllowed == 0 && multipleYatzyPoint == 0 && jokerRule == false && yatzyJackpot == false)
+		else if (bonusPoint == 1 && oneTwoPair == 0 && threeKind == 1 && fourKind == 2 && fullHouse == 3 && smallStraight == 2 && largeStraight == 3 && setChance == true && rollPenalty == 0 && multipleYatzyAllowed == 0 && multipleYatzyPoint == 0 && jokerRule == false && yatzyJackpot == false)
 		{
 			selGameType = 4;
 		}
