@@ -9,7 +9,7 @@ public class CameraControl : MonoBehaviour
 		private float z;	
 		private float prevx;
 		private float prevy;
-		private object prevd;
+		private float prevd;
 		[System.NonSerialized] public static bool animating = false;
 		private bool rotateRight = true;
 		private bool rotateLeft = false;
@@ -99,7 +99,7 @@ public class CameraControl : MonoBehaviour
 				}			
 				
 			distance += -(Input.GetAxis("Mouse ScrollWheel") * Time.deltaTime * zoomMouseScroll) * Mathf.Abs(distance); 
-			if (!object.Equals(distance, prevd) || x != prevx || y != prevy)
+			if (distance != prevd || x != prevx || y != prevy)
 			{		
 				if (distance > maxZoomOut) distance = maxZoomOut;
 				if (distance < maxZoomIn) distance = maxZoomIn;
