@@ -48,7 +48,7 @@ public class GUIInstructions : MonoBehaviour
 		maxwidth = Screen.width;
 		maxheight = Screen.height;
 		
-		if(Screen.width < 1280 || isMobile)
+		if(Screen.width < GUISettingss.widthLimit || isMobile)
 		{
 			GUI.matrix = Matrix4x4.TRS (Vector3.zero, Quaternion.AngleAxis (0, new Vector3 (0, 1, 0)), new Vector3 (1.0f *Screen.width / GUISettingss.widthLimit, 1.0f *Screen.width / GUISettingss.widthLimit, 1));
 			
