@@ -153,14 +153,14 @@ public class PlayIntroSound : MonoBehaviour{
 
         GUISettingss.defaultLanguage=PlayerPrefs.GetInt("Language", defaultL);
 		
-	string defaullVersion ="Arabic,1\nChinese,1\nEnglish,1\nFrench,1\nGerman,1\nHindi,1\nItalian,1\nJapanese,1\nKorean,1\nPortuguese,1\nRussian,1\nSpanish,1";
-        GUISettingss.langsVersions=PlayerPrefs.GetString("LangVersions",defaullVersion);
+	string defaultVersion ="Arabic,1\nChinese,1\nEnglish,1\nFrench,1\nGerman,1\nHindi,1\nItalian,1\nJapanese,1\nKorean,1\nPortuguese,1\nRussian,1\nSpanish,1";
+        GUISettingss.langsVersions=PlayerPrefs.GetString("LangVersions",defaultVersion);
 	
 	if(GUISettingss.langsVersions.Length<50)
-		GUISettingss.langsVersions=defaullVersion;
+		GUISettingss.langsVersions=defaultVersion;
 	
 	if(GUISettingss.langsVersions==null)
-		GUISettingss.langsVersions=defaullVersion;
+		GUISettingss.langsVersions=defaultVersion;
 	theemail=PlayerPrefs.GetString("Email", string.Empty);
         thecode=PlayerPrefs.GetString("KeyCode", string.Empty);
 	yield return new WaitForSeconds(1*Time.timeScale);
