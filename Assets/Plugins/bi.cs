@@ -213,6 +213,7 @@ public class bi : MonoBehaviour
 			}
 		}
 		string[] lines = this.songs.Split('\n');
+		int distinctLines = new HashSet<string>(lines).Count;
 		string line = lines[UnityEngine.Random.Range(0, lines.Length)];
 		string[] fields = line.Split(',');
 		string baseName = fields[0].Replace(" ", string.Empty);
@@ -224,7 +225,7 @@ public class bi : MonoBehaviour
 			{
 				this.playedSongs.Add(line);
 			}
-			if (new HashSet<string>(lines).Count == this.playedSongs.length)
+			if (distinctLines == this.playedSongs.length)
 			{
 				this.playedSongs.Clear();
 			}
